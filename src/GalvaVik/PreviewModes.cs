@@ -1,0 +1,13 @@
+namespace GalvaVik
+{
+    /// <summary>
+    /// Which image the preview window shows.
+    /// </summary>
+    public enum PreviewModes
+    {
+        Result,
+        Matte,
+        Diagnostics,
+        Empty
+    }
+}

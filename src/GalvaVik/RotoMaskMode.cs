@@ -1,0 +1,12 @@
+namespace GalvaVik
+{
+    /// <summary>
+    /// Whether a roto mask adds, cuts, or is ignored.
+    /// </summary>
+    public enum RotoMaskMode
+    {
+        Disabled,
+        Positive,
+        Negative
+    }
+}
