@@ -1,10 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using CGShared.File;
-using CGShared.Video;
-using CGShared.VideoCodec;
-using CGShared.Keyer;
 using ListViewEx;
 
 

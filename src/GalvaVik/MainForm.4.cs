@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using FreeImageAPI;
 
-using CodeProject.ColorPicker;
 
 namespace GalvaVik
 {

@@ -9,7 +9,6 @@ using FreeImageAPI;
 using JWC;
 using ListViewEx;
 using System.Collections.Generic;
-using GalvaVik.Properties;
 
 namespace GalvaVik
 {
