@@ -37,7 +37,7 @@ namespace EvviTec
           // Example: BaseFileName "C:\out\clip.avi", startFileNameNumber 7 and i = 0 give
           // "C:\out\clip0007.jpg". The original extension is dropped. "D4" pads to at least four
           // digits, and numbers of 10000 and above simply grow longer.
-          outputFileNames.Add(Path.GetDirectoryName(BaseFileName) + "\\" + Path.GetFileNameWithoutExtension(BaseFileName) + (i + startFileNameNumber).ToString("D" + ImageSequenceDigits.ToString()) + ".jpg");
+          outputFileNames.Add(Path.GetDirectoryName(BaseFileName) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(BaseFileName) + (i + startFileNameNumber).ToString("D" + ImageSequenceDigits.ToString()) + ".jpg");
         }
       }
     }
@@ -145,7 +145,7 @@ namespace EvviTec
         for (int i = 0; i < this.TotalFrames; i++)
         {
           // The naming follows the JPEG variant, but with a ".png" extension.
-          outputFileNames.Add(Path.GetDirectoryName(BaseFileName) + "\\" + Path.GetFileNameWithoutExtension(BaseFileName) + (i + startFileNameNumber).ToString("D" + ImageSequenceDigits.ToString()) + ".png");
+          outputFileNames.Add(Path.GetDirectoryName(BaseFileName) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(BaseFileName) + (i + startFileNameNumber).ToString("D" + ImageSequenceDigits.ToString()) + ".png");
         }
       }
     }
@@ -217,7 +217,7 @@ namespace EvviTec
         for (int i = 0; i < this.TotalFrames; i++)
         {
           // The naming follows the JPEG variant, but with a ".tga" extension.
-          outputFileNames.Add(Path.GetDirectoryName(BaseFileName) + "\\" + Path.GetFileNameWithoutExtension(BaseFileName) + (i + startFileNameNumber).ToString("D" + ImageSequenceDigits.ToString()) + ".tga");
+          outputFileNames.Add(Path.GetDirectoryName(BaseFileName) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(BaseFileName) + (i + startFileNameNumber).ToString("D" + ImageSequenceDigits.ToString()) + ".tga");
         }
       }
     }

@@ -332,7 +332,7 @@ namespace EvviTec
             {
                 // Base "C:\out\shot.bmp" with start 1 gives "C:\out\shot0001.bmp". D4 pads to at
                 // least four digits; 12345 stays five digits.
-                outputFileNames.Add(Path.GetDirectoryName(BaseFileName) + "\\" + Path.GetFileNameWithoutExtension(BaseFileName) + (currentFileName + startFileNameNumber).ToString("D" + ImageSequenceDigits.ToString()) + ".bmp");
+                outputFileNames.Add(Path.GetDirectoryName(BaseFileName) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(BaseFileName) + (currentFileName + startFileNameNumber).ToString("D" + ImageSequenceDigits.ToString()) + ".bmp");
             }
         }
 

@@ -569,7 +569,7 @@ namespace GalvaVik
             if (!File.Exists(fileName))
             {
                 // create the name from the project file name path + the video file name
-                fileName = Path.GetDirectoryName(projectFileName) + "\\" + Path.GetFileName(fileName);
+                fileName = Path.GetDirectoryName(projectFileName) + Path.DirectorySeparatorChar + Path.GetFileName(fileName);
             }
             else
             { fileName = Path.GetFullPath(fileName); }

@@ -23,7 +23,7 @@ namespace IxvoLor
         /// </summary>
         private string AviSynthFileName()
         {
-            return System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)+"\\DordaNex\\DordaNex Keyer\\GalvaVik"+FileNamesAffix+".avs";
+            return Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "DordaNex", "DordaNex Keyer", "GalvaVik"+FileNamesAffix+".avs");
         }
 
         public FrameServerAviSynth(string fileName) 

@@ -162,11 +162,10 @@ namespace IxvoLor
                         // The next number is always the first number plus the frames found so far,
                         // so the list has no gaps and stops at the first missing file.
                         int currentNumber = imageSequenceFirstNumber + framesFileNames.Count;
-                        // Built with a backslash separator, so this assumes Windows paths. "D" +
-                        // length pads to at least the original width; once the number overflows
+                        // "D" + length pads to at least the original width; once the number overflows
                         // the width, e.g. 99 to 100, the longer name is used as is.
                         string currentFrameFileName = Path.GetDirectoryName(fileName)
-                            + "\\" + theFileName
+                            + Path.DirectorySeparatorChar + theFileName
                             + currentNumber.ToString("D" + digitsAtTheEnd.Length.ToString()) + Path.GetExtension(fileName);
 
                         if (File.Exists(currentFrameFileName))

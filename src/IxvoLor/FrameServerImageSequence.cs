@@ -85,7 +85,7 @@ namespace IxvoLor
                         // choosing "img0050.png" makes frame 1 be 50.
                         int currentNumber = imageSequenceFirstNumber + framesFileNames.Count;
                         string currentFrameFileName = Path.GetDirectoryName(fileName)
-                            + "\\" + theFileName
+                            + Path.DirectorySeparatorChar + theFileName
                             + currentNumber.ToString("D" + digitsAtTheEnd.Length.ToString()) + Path.GetExtension(fileName);
 
                         if (File.Exists(currentFrameFileName))
