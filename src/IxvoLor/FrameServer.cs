@@ -650,7 +650,7 @@ namespace IxvoLor
             // Locking as Format32bppArgb gives a 4-byte B, G, R, A layout whatever the 32-bit
             // source format is.
             BitmapData bmpData = bmp.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
-            BitmapData bmpNewData = bmpNew.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
+            BitmapData bmpNewData = bmpNew.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
 
             byte* scan0 = (byte*)bmpData.Scan0;
             int stride = bmpData.Stride - width * pixelSize;

@@ -1,0 +1,146 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace GalvaVik.Tests
+{
+    /// <summary>
+    /// The matte and the colour as the preview shows them, with the settings changed through the
+    /// controls of MainForm.
+    /// </summary>
+    public class KeyingTests
+    {
+        [Fact]
+        public void ColourDifferenceKeysTheScreenAwayAndKeepsTheSubject()
+        {
+            MainForm form = Harness.Start();
+            try
+            {
+                Harness.Import(form, Harness.WriteSequence(Harness.NewFolder(), 3));
+                // With no module on, everything is kept.
+                Assert.Equal(255, Harness.Matte(form).GetPixel(2, 2).R);
+
+                Harness.KeyColourDifference(form);
+                Bitmap matte = Harness.Preview(form);
+                Assert.Equal(0, matte.GetPixel(2, 2).R);
+                Assert.Equal(255, matte.GetPixel(15, 11).R);
+            }
+            finally
+            {
+                Harness.Close(form);
+            }
+        }
+
+        [Fact]
+        public void HueModuleKeysTheScreenHueAndDifferenceKeyingChangesIt()
+        {
+            MainForm form = Harness.Start();
+            try
+            {
+                string folder = Harness.NewFolder();
+                Harness.Import(form, Harness.WriteSequence(folder, 3));
+                KeyerModuleHue hueModule = Harness.Get<KeyerModuleHue>(form, "keyerModuleHue");
+                Harness.Get<NumberUserControl>(hueModule, "hueWidthNumberUserControl").Value = 60;
+                Harness.Click(form, "hueMatteToolStripButton");
+                Bitmap matte = Harness.Matte(form);
+                Assert.True(matte.GetPixel(2, 2).R < 10);
+                Assert.Equal(255, matte.GetPixel(15, 11).R);
+
+                // The empty frame is the frame shown, so the subject's own hue is keyed away too.
+                Harness.Get<NumberUserControl>(form, "diffFramesNumberUserControl").Value = 1;
+                Harness.Get<ComboBox>(form, "diffKeyingComboBox").SelectedIndex = 1;
+                Assert.Equal(0, Harness.Preview(form).GetPixel(15, 11).R);
+            }
+            finally
+            {
+                Harness.Close(form);
+            }
+        }
+
+        [Fact]
+        public void ScreenTypeDecidesWhichColourIsKeyed()
+        {
+            MainForm form = Harness.Start();
+            try
+            {
+                Harness.Import(form, Harness.WriteSequence(Harness.NewFolder(), 3));
+                Harness.KeyColourDifference(form);
+                Assert.Equal(0, Harness.Matte(form).GetPixel(2, 2).R);
+
+                Harness.Get<ComboBox>(form, "screenTypeComboBox").SelectedIndex = 1;
+                Assert.Equal(255, Harness.Preview(form).GetPixel(2, 2).R);
+            }
+            finally
+            {
+                Harness.Close(form);
+            }
+        }
+
+        [Fact]
+        public void SpillSuppressionLimitsTheScreenChannelByTheChosenAlgorithm()
+        {
+            MainForm form = Harness.Start();
+            try
+            {
+                // With no module on, the final result is the colour itself: the screen pixel is
+                // (30, 200, 40).
+                Harness.Import(form, Harness.WriteSequence(Harness.NewFolder(), 3));
+                Assert.Equal(200, Harness.Preview(form).GetPixel(2, 2).G);
+
+                Harness.Click(form, "spillSuppressionToolStripButton");
+                ComboBox algorithm = Harness.Get<ComboBox>(form, "spillSuppressionTypeComboBox");
+                algorithm.SelectedIndex = 1;
+                Assert.Equal(Color.FromArgb(30, 35, 40), Opaque(Harness.Preview(form).GetPixel(2, 2)));
+                algorithm.SelectedIndex = 2;
+                Assert.Equal(Color.FromArgb(30, 40, 40), Opaque(Harness.Preview(form).GetPixel(2, 2)));
+                // The removed 165 goes back to the brightness, a third to each channel.
+                algorithm.SelectedIndex = 0;
+                Assert.Equal(Color.FromArgb(85, 90, 95), Opaque(Harness.Preview(form).GetPixel(2, 2)));
+                // Half the level, half the suppression.
+                Harness.Get<NumberUserControl>(form, "spillSuppressionLevelNumberUserControl").Value = 50;
+                algorithm.SelectedIndex = 1;
+                Assert.Equal(118, Harness.Preview(form).GetPixel(2, 2).G);
+            }
+            finally
+            {
+                Harness.Close(form);
+            }
+        }
+
+        [Fact]
+        public void TheAlphaChannelButtonUsesTheInputsOwnAlpha()
+        {
+            string folder = Harness.NewFolder();
+            for (int frame = 1; frame <= 2; frame++)
+            {
+                using (Bitmap bmp = new Bitmap(32, 24, PixelFormat.Format32bppArgb))
+                {
+                    using (Graphics g = Graphics.FromImage(bmp))
+                        g.Clear(Color.FromArgb(255, 100, 100, 100));
+                    bmp.SetPixel(2, 2, Color.FromArgb(0, 100, 100, 100));
+                    bmp.Save(Path.Combine(folder, "alpha" + frame.ToString("D4") + ".png"), ImageFormat.Png);
+                }
+            }
+            MainForm form = Harness.Start();
+            try
+            {
+                Harness.Import(form, Path.Combine(folder, "alpha0001.png"));
+                Assert.Equal(255, Harness.Matte(form).GetPixel(2, 2).R);
+                Harness.Click(form, "alphaChannelToolStripButton");
+                Assert.Equal(0, Harness.Preview(form).GetPixel(2, 2).R);
+                Assert.Equal(255, Harness.Preview(form).GetPixel(3, 3).R);
+            }
+            finally
+            {
+                Harness.Close(form);
+            }
+        }
+
+        private static Color Opaque(Color c)
+        {
+            return Color.FromArgb(c.R, c.G, c.B);
+        }
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Xunit;
+
+namespace GalvaVik.Tests
+{
+    /// <summary>
+    /// Roto masks drawn through the preview control's current mask, edited in the mask list and
+    /// keyframed through the Tools > Rotoscoping menu.
+    /// </summary>
+    public class RotoTests
+    {
+        /// <summary>
+        /// Adds a mask as the menu does and closes a rectangle 8..24 x 4..20 on it.
+        /// </summary>
+        private static RotoMask AddRectangleMask(MainForm form)
+        {
+            Harness.Click(form, "addMaskToolStripMenuItem");
+            RotoMask mask = Harness.Get<PreviewUserControl>(form, "previewUserControl").CurrentRotoMask;
+            mask.Add(new RotoPoint(8, 4));
+            mask.Add(new RotoPoint(24, 4));
+            mask.Add(new RotoPoint(24, 20));
+            mask.Add(new RotoPoint(8, 20));
+            mask.RotoFrame.CurveClosed = true;
+            Harness.Call(form, "PreviewUserControlCurveClosed", form, EventArgs.Empty);
+            return mask;
+        }
+
+        [Fact]
+        public void AGarbageMaskCutsTheMatteOutsideItsCurveWhileRotoscopingIsOn()
+        {
+            MainForm form = Harness.Start();
+            try
+            {
+                Harness.Import(form, Harness.WriteSequence(Harness.NewFolder(), 3));
+                RotoMask mask = AddRectangleMask(form);
+                Assert.Equal(255, Harness.Matte(form).GetPixel(2, 2).R);
+
+                Harness.Click(form, "rotoscopingToolStripButton");
+                Assert.Equal(0, Harness.Preview(form).GetPixel(2, 2).R);
+                Assert.Equal(255, Harness.Preview(form).GetPixel(16, 12).R);
+
+                // The mode chosen in the list's cell editor reaches the keyer: a negative mask
+                // cuts its inside instead.
+                ListViewEx.ListViewEx list = Harness.Get<ListViewEx.ListViewEx>(form, "rotoMasksListViewEx");
+                ComboBox mode = Harness.Get<ComboBox>(form, "rotoModeComboBox");
+                list.StartEditing(mode, list.Items[0], 2);
+                mode.SelectedIndex = mode.Items.IndexOf("Negative");
+                Assert.Equal("Negative", list.Items[0].SubItems[2].Text);
+                Assert.Equal(RotoMaskMode.Negative, mask.Mode);
+                Assert.Equal(255, Harness.Preview(form).GetPixel(2, 2).R);
+                Assert.Equal(0, Harness.Preview(form).GetPixel(16, 12).R);
+
+                Harness.Click(form, "rotoscopingToolStripButton");
+                Assert.Equal(255, Harness.Preview(form).GetPixel(16, 12).R);
+            }
+            finally
+            {
+                Harness.Close(form);
+            }
+        }
+
+        [Fact]
+        public void KeyframesAreFoundFromAnyFrame()
+        {
+            MainForm form = Harness.Start();
+            try
+            {
+                Harness.Import(form, Harness.WriteSequence(Harness.NewFolder(), 3));
+                RotoMask mask = AddRectangleMask(form);
+                TrackBar frames = Harness.Get<TrackBar>(form, "frameNumberTrackBar");
+                Harness.Get<TabControl>(form, "mainTabControl").SelectedTab = Harness.Get<TabPage>(form, "rotoTabPage");
+
+                Harness.Scroll(form, 3);
+                Harness.Click(form, "addKeyframeToolStripMenuItem");
+                Assert.True(mask.KeyFramed(2));
+
+                Harness.Scroll(form, 1);
+                Harness.Click(form, "goToNextKeyframeToolStripMenuItem");
+                Assert.Equal(3, frames.Value);
+                Assert.Equal(3, Harness.Keyer(form).Frames.CurrentFrame);
+
+                Harness.Click(form, "goToPreviousKeyframeToolStripMenuItem");
+                Assert.Equal(1, frames.Value);
+
+                Harness.Scroll(form, 3);
+                Harness.Click(form, "deleteKeyframeToolStripMenuItem");
+                Assert.False(mask.KeyFramed(2));
+            }
+            finally
+            {
+                Harness.Close(form);
+            }
+        }
+
+        [Fact]
+        public void DeletingAMaskRemovesItsRowAndItsMaskTogether()
+        {
+            MainForm form = Harness.Start();
+            try
+            {
+                Harness.Import(form, Harness.WriteSequence(Harness.NewFolder(), 3));
+                Harness.Get<TabControl>(form, "mainTabControl").SelectedTab = Harness.Get<TabPage>(form, "rotoTabPage");
+                AddRectangleMask(form);
+                RotoMask second = AddRectangleMask(form);
+                ListViewEx.ListViewEx list = Harness.Get<ListViewEx.ListViewEx>(form, "rotoMasksListViewEx");
+                list.Items[0].Selected = true;
+
+                Harness.Answering(form, DialogResult.Yes, delegate { Harness.Click(form, "deleteMaskToolStripMenuItem"); });
+
+                Assert.Single(list.Items.Cast());
+                Assert.Equal("1", list.Items[0].Text);
+                Assert.Same(second, Assert.Single(Harness.Get<List<RotoMask>>(form, "rotoMasks")));
+            }
+            finally
+            {
+                Harness.Close(form);
+            }
+        }
+    }
+
+    internal static class ListViewItems
+    {
+        public static IEnumerable<ListViewItem> Cast(this ListView.ListViewItemCollection items)
+        {
+            foreach (ListViewItem item in items)
+                yield return item;
+        }
+    }
+}
