@@ -121,11 +121,7 @@ namespace GalvaVik
 				return;
 			}
 			frameNumberTrackBar.Value = index + 1;
-			UpdateRotoMaskProperties();
-			previewUserControl.ClearSelected();
-			previewUserControl.Frame = index + 1;
-			keyer.ShowFrame(index + 1);
-			calculationToolStripProgressBar.Visible = keyer.Frames.VideoLoaded;
+			FrameNumberTrackBarScroll(this, EventArgs.Empty);
 		}
 
 		void PreviewUserControlCurveChanged(object sender, EventArgs e)

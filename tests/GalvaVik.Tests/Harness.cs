@@ -123,30 +123,51 @@ namespace GalvaVik.Tests
         }
 
         /// <summary>
-        /// Answers every modal window (message boxes) that opens while action runs.
+        /// Answers every modal window (message boxes) that opens while action runs, and presses
+        /// Cancel in a render's status window at the first message it gets.
         /// </summary>
         public static void Answering(MainForm form, DialogResult result, Action action)
         {
-            Timer answer = new Timer();
-            answer.Interval = 5;
-            answer.Tick += delegate
-            {
-                foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
-                {
-                    if (open is RenderStatusForm)
-                        Call(open, "CancelButtonClick", open, EventArgs.Empty);
-                    else if (open != form && open.Modal)
-                        open.DialogResult = result;
-                }
-            };
-            answer.Start();
+            Answer answer = new Answer(form, result);
+            Application.AddMessageFilter(answer);
+            answer.Timer.Start();
             try
             {
                 action();
             }
             finally
             {
-                answer.Dispose();
+                Application.RemoveMessageFilter(answer);
+                answer.Timer.Dispose();
+            }
+        }
+
+        private class Answer : IMessageFilter
+        {
+            public readonly Timer Timer = new Timer();
+            private readonly MainForm form;
+            private readonly DialogResult result;
+
+            public Answer(MainForm form, DialogResult result)
+            {
+                this.form = form;
+                this.result = result;
+                Timer.Interval = 5;
+                Timer.Tick += delegate { PreFilterMessage(ref dummy); };
+            }
+
+            private Message dummy;
+
+            public bool PreFilterMessage(ref Message m)
+            {
+                foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
+                {
+                    if (open is RenderStatusForm && !((RenderStatusForm)open).CancelPressed)
+                        Call(open, "CancelButtonClick", open, EventArgs.Empty);
+                    else if (open != form && open.Modal)
+                        open.DialogResult = result;
+                }
+                return false;
             }
         }
 

@@ -41,6 +41,7 @@ namespace GalvaVik.Tests
                     Assert.Equal(Color.FromArgb(255, 220, 90, 120), last.GetPixel(15, 11));
                 }
                 // The preview is back on the frame shown before.
+                Harness.Pump(form);
                 Assert.Equal(1, Harness.Keyer(form).Frames.CurrentFrame);
             }
             finally
@@ -80,12 +81,13 @@ namespace GalvaVik.Tests
             try
             {
                 Harness.Get<NumberUserControl>(form, "outputFromFrameNumberUserControl").Value = 2;
+                Harness.Get<OptionsForm>(form, "optionsForm").FileNumbering = 0;
                 Harness.Call(form, "RenderOutput", Path.Combine(folder, "actual.tga"));
                 Harness.Get<OptionsForm>(form, "optionsForm").FileNumbering = 1;
                 Harness.Call(form, "RenderOutput", Path.Combine(folder, "one.tga"));
 
-                Assert.Equal(new[] { "actual0002.tga", "actual0003.tga", "one0001.tga", "one0002.tga" },
-                    Array.ConvertAll(Directory.GetFiles(folder), Path.GetFileName).OrderBy());
+                Assert.Equal("actual0002.tga actual0003.tga one0001.tga one0002.tga",
+                    string.Join(" ", Array.ConvertAll(Directory.GetFiles(folder), Path.GetFileName).OrderBy()));
                 // The TGA keeps the colour and the alpha.
                 FrameServerFreeImageSequence frames = new FrameServerFreeImageSequence(Path.Combine(folder, "one0001.tga"), true, false, false, "");
                 Assert.Equal(2, frames.TotalFrames);
