@@ -415,6 +415,7 @@ namespace GalvaVik
 				if(result == DialogResult.Yes)
 				{
 					frameNumberToDisplay = 1;
+					frameNumberTrackBar.Value = 1;
 				}
 			}
 			previewUserControl.CurrentRotoMask = rotoMasks[rotoMasks.Count - 1];

@@ -55,6 +55,8 @@ namespace GalvaVik
 					{
 						frameNumberToolStripStatusLabel.Text = "Frame " + keyer.Frames.CurrentFrame + " / " + keyer.Frames.TotalFrames;
 						dimensionsToolStripStatusLabel.Text = keyer.Frames.Width + " x " + keyer.Frames.Height;
+						// The mask's curve follows the frame shown.
+						previewUserControl.Frame = keyer.Frames.CurrentFrame;
 						keyFrameToolStripStatusLabel.Enabled = previewUserControl.IsKeyFrame;
 					}
 				}));
