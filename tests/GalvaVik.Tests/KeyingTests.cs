@@ -79,6 +79,56 @@ namespace GalvaVik.Tests
         }
 
         [Fact]
+        public void DetailShadowAndHighlightKeyFromTheirToggles()
+        {
+            MainForm form = Harness.Start();
+            try
+            {
+                Harness.Import(form, Harness.WriteSequence(Harness.NewFolder(), 3));
+                // Detail thresholds above the screen's own channels (30, 255 - 200, 40) key it.
+                KeyerModuleDetail detail = Harness.Get<KeyerModuleDetail>(form, "keyerModuleDetail");
+                foreach (string channel in new[] { "red", "green", "blue" })
+                    Harness.Get<NumberUserControl>(detail, channel + "ThresholdNumberUserControl").Value = 60;
+                // The shadow threshold lies above the frame's lightness (0.45); the highlight
+                // module keeps only what is brighter than the General tab's lightness (0.5).
+                KeyerModuleShadow shadow = Harness.Get<KeyerModuleShadow>(form, "keyerModuleShadow");
+                Harness.Get<NumberUserControl>(shadow, "thresholdNumberUserControl").Value = 0.5m;
+
+                foreach (string toggle in new[] { "detailMatteToolStripButton", "shadowMatteToolStripButton", "highLightMatteToolStripButton" })
+                {
+                    Harness.Click(form, toggle);
+                    Assert.Equal(0, Harness.Matte(form).GetPixel(2, 2).R);
+                    Harness.Click(form, toggle);
+                    Assert.Equal(255, Harness.Preview(form).GetPixel(2, 2).R);
+                }
+            }
+            finally
+            {
+                Harness.Close(form);
+            }
+        }
+
+        [Fact]
+        public void ChromaBlurSoftensThePreKeyedColourOnly()
+        {
+            MainForm form = Harness.Start();
+            try
+            {
+                Harness.Import(form, Harness.WriteSequence(Harness.NewFolder(), 3));
+                Keyer keyer = Harness.Keyer(form);
+                Assert.Equal(keyer.Frames.ImageBitmap.GetPixel(10, 11), keyer.Frames.MatteBitmap.GetPixel(10, 11));
+
+                Harness.Get<NumberUserControl>(form, "preKeyChromaBlurNumberUserControl").Value = 3;
+                Harness.Pump(form);
+                Assert.NotEqual(keyer.Frames.ImageBitmap.GetPixel(10, 11), keyer.Frames.MatteBitmap.GetPixel(10, 11));
+            }
+            finally
+            {
+                Harness.Close(form);
+            }
+        }
+
+        [Fact]
         public void SpillSuppressionLimitsTheScreenChannelByTheChosenAlgorithm()
         {
             MainForm form = Harness.Start();
