@@ -370,6 +370,7 @@ namespace GalvaVik
         private Bitmap Adjustment(IKeyerModuleInterface module, int frame, int parameter)
         {
             LoadFrame(frame);
+            HandColour(module);
             Bitmap bmp = (Bitmap)frames.MatteBitmap.Clone();
             module.CalculateAdjustments(bmp, parameter);
             return bmp;
@@ -580,8 +581,6 @@ namespace GalvaVik
             int width = frames.Width;
             int height = frames.Height;
 
-            // colour for the modules
-            float primaryHue = screen == ScreenTypes.Blue ? 240 : screen == ScreenTypes.Red ? 0 : 120;
             Matte garbage = null, additive = null;
             if (rotoscopingEnabled)
                 RotoMattes(frame, width, height, out garbage, out additive);
@@ -594,17 +593,7 @@ namespace GalvaVik
                 if (module.Matte == null || module.Matte.Width != width || module.Matte.Height != height)
                     module.InitializeMatte(width, height);
 
-                if (exactColor)
-                    module.Hue = hue;
-                else
-                    module.Hue = module == keyerHue ? primaryHue : -1;
-                module.Saturation = saturation;
-                module.Lightness = lightness;
-                module.ScreenType = screen;
-                module.DifferenceKeyingEnabled = differenceKeyingEnabled && emptyHue != null;
-                module.EmptyHue = emptyHue;
-                module.EmptySaturation = emptySaturation;
-                module.EmptyLightness = emptyLightness;
+                HandColour(module);
                 module.GarbageMatte = garbage;
                 module.AdditiveMatte = additive;
 
@@ -630,6 +619,28 @@ namespace GalvaVik
             }
 
             return Compose(mode, frame, alpha, width, height);
+        }
+
+        /// <summary>
+        /// The screen colour and the difference-keying data for a module. With colour type
+        /// Primary, colour difference and detail get no hue (their negative hue means no hue
+        /// rotation) and the hue module gets the screen's own hue.
+        /// </summary>
+        private void HandColour(IKeyerModuleInterface module)
+        {
+            if (exactColor)
+                module.Hue = hue;
+            else if (module == keyerHue)
+                module.Hue = screen == ScreenTypes.Blue ? 240 : screen == ScreenTypes.Red ? 0 : 120;
+            else
+                module.Hue = -1;
+            module.Saturation = saturation;
+            module.Lightness = lightness;
+            module.ScreenType = screen;
+            module.DifferenceKeyingEnabled = differenceKeyingEnabled && emptyHue != null;
+            module.EmptyHue = emptyHue;
+            module.EmptySaturation = emptySaturation;
+            module.EmptyLightness = emptyLightness;
         }
 
         private void LoadFrame(int frame)

@@ -22,8 +22,16 @@ namespace GalvaVik.Tests
                 // With no module on, everything is kept.
                 Assert.Equal(255, Harness.Matte(form).GetPixel(2, 2).R);
 
-                Harness.KeyColourDifference(form);
-                Bitmap matte = Harness.Preview(form);
+                // The threshold shows the module's adjustment preview: what it keys in yellow,
+                // the rest as the grey of 255 - 150 less the colour difference.
+                KeyerModuleColorDifference module = Harness.Get<KeyerModuleColorDifference>(form, "keyerModuleColorDifference");
+                Harness.Get<NumberUserControl>(module, "blackThresholdNumberUserControl").Value = 150;
+                Bitmap adjustment = Harness.Preview(form);
+                Assert.Equal(Color.FromArgb(255, 255, 0), adjustment.GetPixel(2, 2));
+                Assert.Equal(Color.FromArgb(105, 105, 105), adjustment.GetPixel(15, 11));
+
+                Harness.Click(form, "colDiffMatteToolStripButton");
+                Bitmap matte = Harness.Matte(form);
                 Assert.Equal(0, matte.GetPixel(2, 2).R);
                 Assert.Equal(255, matte.GetPixel(15, 11).R);
             }
