@@ -95,23 +95,34 @@ namespace GalvaVik.Tests
         }
 
         [Fact]
-        public void DeletingAMaskRemovesItsRowAndItsMaskTogether()
+        public void MovingAndDeletingMasksKeepRowsAndMasksTogether()
         {
             MainForm form = Harness.Start();
             try
             {
                 Harness.Import(form, Harness.WriteSequence(Harness.NewFolder(), 3));
                 Harness.Get<TabControl>(form, "mainTabControl").SelectedTab = Harness.Get<TabPage>(form, "rotoTabPage");
-                AddRectangleMask(form);
+                RotoMask first = AddRectangleMask(form);
                 RotoMask second = AddRectangleMask(form);
                 ListViewEx.ListViewEx list = Harness.Get<ListViewEx.ListViewEx>(form, "rotoMasksListViewEx");
-                list.Items[0].Selected = true;
+                List<RotoMask> masks = Harness.Get<List<RotoMask>>(form, "rotoMasks");
+                list.Items[1].SubItems[1].Text = "second";
+                list.SelectedItems.Clear();
+                list.Items[1].Selected = true;
 
+                Harness.Click(form, "moveMaskUpToolStripMenuItem");
+                Assert.Same(second, masks[0]);
+                Assert.Equal("second", list.Items[0].SubItems[1].Text);
+                Assert.Equal("1", list.Items[0].Text);
+
+                list.SelectedItems.Clear();
+                list.Items[0].Selected = true;
                 Harness.Answering(form, DialogResult.Yes, delegate { Harness.Click(form, "deleteMaskToolStripMenuItem"); });
 
                 Assert.Single(list.Items.Cast());
                 Assert.Equal("1", list.Items[0].Text);
-                Assert.Same(second, Assert.Single(Harness.Get<List<RotoMask>>(form, "rotoMasks")));
+                Assert.Equal("Unnamed", list.Items[0].SubItems[1].Text);
+                Assert.Same(first, Assert.Single(Harness.Get<List<RotoMask>>(form, "rotoMasks")));
             }
             finally
             {
