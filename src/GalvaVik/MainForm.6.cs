@@ -261,26 +261,18 @@ namespace GalvaVik
 			ProjectChanged = true;
 		}
 
-		void PreviewColor1PanelClick(object sender, EventArgs e)
+		// Both preview colour panels: the colour dialog picks the panel's colour.
+		void PreviewColorPanelClick(object sender, EventArgs e)
 		{
-			colorDialog.Color = previewColor1Panel.BackColor;
+			Panel panel = (Panel)sender;
+			colorDialog.Color = panel.BackColor;
 			if (colorDialog.ShowDialog() == DialogResult.OK)
 			{
-				previewColor1Panel.BackColor = colorDialog.Color;
-				keyer.PreviewColor1 = colorDialog.Color;
-				keyer.RenderBackground = true;
-				calculationToolStripProgressBar.Visible = keyer.Frames.VideoLoaded;
-				ProjectChanged = true;
-			}
-		}
-
-		void PreviewColor2PanelClick(object sender, EventArgs e)
-		{
-			colorDialog.Color = previewColor2Panel.BackColor;
-			if (colorDialog.ShowDialog() == DialogResult.OK)
-			{
-				previewColor2Panel.BackColor = colorDialog.Color;
-				keyer.PreviewColor2 = colorDialog.Color;
+				panel.BackColor = colorDialog.Color;
+				if (panel == previewColor1Panel)
+					keyer.PreviewColor1 = colorDialog.Color;
+				else
+					keyer.PreviewColor2 = colorDialog.Color;
 				keyer.RenderBackground = true;
 				calculationToolStripProgressBar.Visible = keyer.Frames.VideoLoaded;
 				ProjectChanged = true;

@@ -1082,7 +1082,7 @@ namespace GalvaVik
 			this.previewColor1Panel.Name = "previewColor1Panel";
 			this.previewColor1Panel.Size = new System.Drawing.Size(50, 24);
 			this.previewColor1Panel.TabIndex = 1;
-			this.previewColor1Panel.Click += new System.EventHandler(this.PreviewColor1PanelClick);
+			this.previewColor1Panel.Click += new System.EventHandler(this.PreviewColorPanelClick);
 			// 
 			// backgroundColorLabel
 			// 
@@ -1101,7 +1101,7 @@ namespace GalvaVik
 			this.previewColor2Panel.Name = "previewColor2Panel";
 			this.previewColor2Panel.Size = new System.Drawing.Size(50, 24);
 			this.previewColor2Panel.TabIndex = 3;
-			this.previewColor2Panel.Click += new System.EventHandler(this.PreviewColor2PanelClick);
+			this.previewColor2Panel.Click += new System.EventHandler(this.PreviewColorPanelClick);
 			// 
 			// generalTabPage
 			// 
