@@ -73,7 +73,7 @@ namespace GalvaVik
 
         private bool differenceKeyingEnabled;
         private int firstEmptyFrame = 1;
-        private int numberOfEmptyFrames = 1;
+        private int numberOfEmptyFrames = 3;
         private bool reCalculateEmptyFrames = true;
         private float emptyBlur;
         private float[] emptyHue;
@@ -661,6 +661,11 @@ namespace GalvaVik
         /// </summary>
         private unsafe void CalculateEmptyFrames()
         {
+            // The mark is taken before the values are read, so a change during the rebuild
+            // marks it again.
+            lock (taskLock)
+                reCalculateEmptyFrames = false;
+
             int width = frames.Width;
             int height = frames.Height;
             Matte red = new Matte(width, height);
@@ -712,7 +717,6 @@ namespace GalvaVik
                 Conversions.RgbToHsl((int)(red.matte[i] + 0.5f), (int)(green.matte[i] + 0.5f), (int)(blue.matte[i] + 0.5f),
                     out emptyHue[i], out emptySaturation[i], out emptyLightness[i]);
             }
-            reCalculateEmptyFrames = false;
         }
 
         /// <summary>

@@ -68,6 +68,43 @@ namespace GalvaVik.Tests
         }
 
         [Fact]
+        public void DifferenceKeyingAveragesTheEmptyFramesTheGeneralTabStartsWith()
+        {
+            // The square is red in frame 1 and blue in frames 2 and 3; frame 4's is their average,
+            // whose hue is far from frame 1's alone.
+            string folder = Harness.NewFolder();
+            Color[] squares = { Color.Red, Color.Blue, Color.Blue, Color.FromArgb(85, 0, 170) };
+            for (int frame = 1; frame <= squares.Length; frame++)
+            {
+                using (Bitmap bmp = new Bitmap(32, 24, PixelFormat.Format24bppRgb))
+                {
+                    using (Graphics g = Graphics.FromImage(bmp))
+                    {
+                        g.Clear(Harness.Screen);
+                        using (SolidBrush brush = new SolidBrush(squares[frame - 1]))
+                            g.FillRectangle(brush, 10, 8, 12, 8);
+                    }
+                    bmp.Save(Path.Combine(folder, "empty" + frame.ToString("D4") + ".png"), ImageFormat.Png);
+                }
+            }
+            MainForm form = Harness.Start();
+            try
+            {
+                Harness.Import(form, Path.Combine(folder, "empty0001.png"));
+                KeyerModuleHue hueModule = Harness.Get<KeyerModuleHue>(form, "keyerModuleHue");
+                Harness.Get<NumberUserControl>(hueModule, "hueWidthNumberUserControl").Value = 60;
+                Harness.Click(form, "hueMatteToolStripButton");
+                Harness.Get<ComboBox>(form, "diffKeyingComboBox").SelectedIndex = 1;
+                Harness.Scroll(form, 4);
+                Assert.Equal(0, Harness.Matte(form).GetPixel(15, 11).R);
+            }
+            finally
+            {
+                Harness.Close(form);
+            }
+        }
+
+        [Fact]
         public void ScreenTypeDecidesWhichColourIsKeyed()
         {
             MainForm form = Harness.Start();
