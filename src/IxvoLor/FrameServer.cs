@@ -647,6 +647,7 @@ namespace IxvoLor
             }
 
             Bitmap bmpNew = new Bitmap(width, height, PixelFormat.Format24bppRgb);
+            bmpNew.SetResolution(bmp.HorizontalResolution, bmp.VerticalResolution);
             // Locking as Format32bppArgb gives a 4-byte B, G, R, A layout whatever the 32-bit
             // source format is.
             BitmapData bmpData = bmp.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);

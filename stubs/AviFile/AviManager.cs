@@ -232,6 +232,8 @@ namespace AviFile
 
             int outBitCount = convertToRgb ? 24 : bitCount;
             Bitmap bitmap = new Bitmap(width, height, outBitCount == 32 ? PixelFormat.Format32bppArgb : PixelFormat.Format24bppRgb);
+            // AVI files carry no DPI: 96, as a new bitmap has on Windows.
+            bitmap.SetResolution(96, 96);
             BitmapData data = bitmap.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, bitmap.PixelFormat);
             try
             {

@@ -109,6 +109,12 @@ namespace FreeImageAPI
         [DllImport(Library, EntryPoint = "FreeImage_GetHeight")]
         private static extern uint GetHeight(IntPtr dib);
 
+        [DllImport(Library, EntryPoint = "FreeImage_GetDotsPerMeterX")]
+        private static extern uint GetDotsPerMeterX(IntPtr dib);
+
+        [DllImport(Library, EntryPoint = "FreeImage_GetDotsPerMeterY")]
+        private static extern uint GetDotsPerMeterY(IntPtr dib);
+
         [DllImport(Library, EntryPoint = "FreeImage_GetPitch")]
         private static extern uint GetPitch(IntPtr dib);
 
@@ -197,8 +203,8 @@ namespace FreeImageAPI
         }
 
         /// <summary>
-        /// Copies the image into a System.Drawing bitmap: 32-bit images become Format32bppArgb
-        /// with their alpha, all other depths are converted to Format24bppRgb.
+        /// Copies the image into a System.Drawing bitmap at its resolution: 32-bit images become
+        /// Format32bppArgb with their alpha, all other depths are converted to Format24bppRgb.
         /// </summary>
         public static Bitmap GetBitmap(FIBITMAP dib)
         {
@@ -229,6 +235,7 @@ namespace FreeImageAPI
             int height = (int)GetHeight(dib.Handle);
             PixelFormat format = bpp == 32 ? PixelFormat.Format32bppArgb : PixelFormat.Format24bppRgb;
             Bitmap bitmap = new Bitmap(width, height, format);
+            bitmap.SetResolution(Dpi(GetDotsPerMeterX(dib.Handle)), Dpi(GetDotsPerMeterY(dib.Handle)));
             BitmapData data = bitmap.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, format);
             try
             {
@@ -240,6 +247,15 @@ namespace FreeImageAPI
                 bitmap.UnlockBits(data);
             }
             return bitmap;
+        }
+
+        /// <summary>
+        /// The image's resolution in dots per inch; where it gives none, 96, as a new bitmap has
+        /// on Windows.
+        /// </summary>
+        private static float Dpi(uint dotsPerMeter)
+        {
+            return dotsPerMeter == 0 ? 96 : dotsPerMeter * 0.0254f;
         }
 
         /// <summary>

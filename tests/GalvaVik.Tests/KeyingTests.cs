@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -215,13 +216,14 @@ namespace GalvaVik.Tests
                     using (Graphics g = Graphics.FromImage(bmp))
                         g.Clear(Color.FromArgb(255, 100, 100, 100));
                     bmp.SetPixel(2, 2, Color.FromArgb(0, 100, 100, 100));
-                    bmp.Save(Path.Combine(folder, "alpha" + frame.ToString("D4") + ".png"), ImageFormat.Png);
+                    SavePng(bmp, Path.Combine(folder, "alpha" + frame.ToString("D4") + ".png"), 300);
                 }
             }
             MainForm form = Harness.Start();
             try
             {
                 Harness.Import(form, Path.Combine(folder, "alpha0001.png"));
+                Assert.Equal(300, Math.Round(Harness.Get<NumberUserControl>(form, "inputDPINumberUserControl").Value));
                 Assert.Equal(255, Harness.Matte(form).GetPixel(2, 2).R);
                 Harness.Click(form, "alphaChannelToolStripButton");
                 Assert.Equal(0, Harness.Preview(form).GetPixel(2, 2).R);
@@ -230,6 +232,42 @@ namespace GalvaVik.Tests
             finally
             {
                 Harness.Close(form);
+            }
+        }
+
+        /// <summary>
+        /// Saves a PNG with a pHYs chunk of the given resolution, which libgdiplus reads but does
+        /// not write.
+        /// </summary>
+        private static void SavePng(Bitmap bmp, string fileName, double dpi)
+        {
+            byte[] png;
+            using (MemoryStream stream = new MemoryStream())
+            {
+                bmp.Save(stream, ImageFormat.Png);
+                png = stream.ToArray();
+            }
+            int perMetre = (int)Math.Round(dpi / 0.0254);
+            byte[] chunk = { 0, 0, 0, 9, (byte)'p', (byte)'H', (byte)'Y', (byte)'s',
+                (byte)(perMetre >> 24), (byte)(perMetre >> 16), (byte)(perMetre >> 8), (byte)perMetre,
+                (byte)(perMetre >> 24), (byte)(perMetre >> 16), (byte)(perMetre >> 8), (byte)perMetre, 1, 0, 0, 0, 0 };
+            uint crc = 0xFFFFFFFF;
+            for (int i = 4; i < 17; i++)
+            {
+                crc ^= chunk[i];
+                for (int bit = 0; bit < 8; bit++)
+                    crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+            }
+            crc = ~crc;
+            for (int i = 0; i < 4; i++)
+                chunk[17 + i] = (byte)(crc >> (24 - 8 * i));
+
+            // The chunk goes after the signature (8 bytes) and the header chunk (25 bytes).
+            using (FileStream file = File.Create(fileName))
+            {
+                file.Write(png, 0, 33);
+                file.Write(chunk, 0, chunk.Length);
+                file.Write(png, 33, png.Length - 33);
             }
         }
 
