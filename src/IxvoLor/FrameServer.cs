@@ -285,6 +285,16 @@ namespace IxvoLor
                     ExtractAlphaChannel(bmp);
                     alphaChannel = true;
                 }
+                else if (bmp.PixelFormat != PixelFormat.Format24bppRgb)
+                {
+                    // Other formats, such as palette frames, get a 24-bit copy: the keyer locks
+                    // ImageBitmap as 24-bit, which libgdiplus refuses for them.
+                    Bitmap bmp24 = new Bitmap(bmp.Width, bmp.Height, PixelFormat.Format24bppRgb);
+                    bmp24.SetResolution(bmp.HorizontalResolution, bmp.VerticalResolution);
+                    using (Graphics g = Graphics.FromImage(bmp24))
+                        g.DrawImage(bmp, 0, 0, bmp.Width, bmp.Height);
+                    imageBitmap = bmp24;
+                }
 
                 return;
             }

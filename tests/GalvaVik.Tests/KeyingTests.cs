@@ -235,6 +235,33 @@ namespace GalvaVik.Tests
             }
         }
 
+        [Fact]
+        public void PaletteFramesKeyLikeOthers()
+        {
+            string folder = Harness.NewFolder();
+            for (int frame = 1; frame <= 2; frame++)
+            {
+                using (Bitmap bmp = new Bitmap(32, 24, PixelFormat.Format8bppIndexed))
+                {
+                    ColorPalette palette = bmp.Palette;
+                    palette.Entries[0] = Harness.Screen;
+                    bmp.Palette = palette;
+                    bmp.Save(Path.Combine(folder, "palette" + frame.ToString("D4") + ".png"), ImageFormat.Png);
+                }
+            }
+            MainForm form = Harness.Start();
+            try
+            {
+                Harness.Import(form, Path.Combine(folder, "palette0001.png"));
+                Harness.KeyColourDifference(form);
+                Assert.Equal(0, Harness.Matte(form).GetPixel(2, 2).R);
+            }
+            finally
+            {
+                Harness.Close(form);
+            }
+        }
+
         /// <summary>
         /// Saves a PNG with a pHYs chunk of the given resolution, which libgdiplus reads but does
         /// not write.
