@@ -317,7 +317,9 @@ namespace GalvaVik
 				return;
 			}
 			// The row and the mask are removed at the same index so that rows and masks stay
-			// matched. The 1-based numbers in column 0 are then rewritten to close the gap.
+			// matched. The 1-based numbers in column 0 are then rewritten to close the gap. The row
+			// is deselected first, so the preview lets go of its mask.
+			rotoMasksListViewEx.Items[itemNumber].Selected = false;
 			rotoMasksListViewEx.Items[itemNumber].Remove();
 			rotoMasks.RemoveAt(itemNumber);
 			for(int i=0;i<rotoMasks.Count;i++)
@@ -354,6 +356,7 @@ namespace GalvaVik
 			}
 			UpdateRotoMaskProperties();
 			ProjectChanged = true;
+			keyer.ShowFrame(keyer.Frames.CurrentFrame);
 		}
 
 		void MoveMaskDownToolStripMenuItemClick(object sender, EventArgs e)
@@ -378,6 +381,7 @@ namespace GalvaVik
 			}
 			UpdateRotoMaskProperties();
 			ProjectChanged = true;
+			keyer.ShowFrame(keyer.Frames.CurrentFrame);
 		}
 
 		void PreviewUserControlCurveClosed(object sender, EventArgs e)

@@ -107,10 +107,17 @@ namespace GalvaVik.Tests
                 ListViewEx.ListViewEx list = Harness.Get<ListViewEx.ListViewEx>(form, "rotoMasksListViewEx");
                 List<RotoMask> masks = Harness.Get<List<RotoMask>>(form, "rotoMasks");
                 list.Items[1].SubItems[1].Text = "second";
+                // The first mask adds its rectangle and the second cuts it again, which leaves
+                // nothing; moved first, the second cuts from an open matte the first fills again.
+                list.Items[1].SubItems[2].Text = "Negative";
+                Harness.Click(form, "matteToolStripMenuItem");
+                Harness.Click(form, "rotoscopingToolStripButton");
+                Assert.Equal(0, Harness.Preview(form).GetPixel(2, 2).R);
                 list.SelectedItems.Clear();
                 list.Items[1].Selected = true;
 
                 Harness.Click(form, "moveMaskUpToolStripMenuItem");
+                Assert.Equal(255, Harness.Preview(form).GetPixel(2, 2).R);
                 Assert.Same(second, masks[0]);
                 Assert.Equal("second", list.Items[0].SubItems[1].Text);
                 Assert.Equal("1", list.Items[0].Text);
@@ -123,6 +130,7 @@ namespace GalvaVik.Tests
                 Assert.Equal("1", list.Items[0].Text);
                 Assert.Equal("Unnamed", list.Items[0].SubItems[1].Text);
                 Assert.Same(first, Assert.Single(Harness.Get<List<RotoMask>>(form, "rotoMasks")));
+                Assert.Null(Harness.Get<PreviewUserControl>(form, "previewUserControl").CurrentRotoMask);
             }
             finally
             {
