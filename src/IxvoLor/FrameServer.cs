@@ -290,7 +290,8 @@ namespace IxvoLor
                     // Other formats, such as palette frames, get a 24-bit copy: the keyer locks
                     // ImageBitmap as 24-bit, which libgdiplus refuses for them.
                     Bitmap bmp24 = new Bitmap(bmp.Width, bmp.Height, PixelFormat.Format24bppRgb);
-                    bmp24.SetResolution(bmp.HorizontalResolution, bmp.VerticalResolution);
+                    if (bmp.HorizontalResolution > 0 && bmp.VerticalResolution > 0)
+                        bmp24.SetResolution(bmp.HorizontalResolution, bmp.VerticalResolution);
                     using (Graphics g = Graphics.FromImage(bmp24))
                         g.DrawImage(bmp, 0, 0, bmp.Width, bmp.Height);
                     imageBitmap = bmp24;
@@ -657,7 +658,8 @@ namespace IxvoLor
             }
 
             Bitmap bmpNew = new Bitmap(width, height, PixelFormat.Format24bppRgb);
-            bmpNew.SetResolution(bmp.HorizontalResolution, bmp.VerticalResolution);
+            if (bmp.HorizontalResolution > 0 && bmp.VerticalResolution > 0)
+                bmpNew.SetResolution(bmp.HorizontalResolution, bmp.VerticalResolution);
             // Locking as Format32bppArgb gives a 4-byte B, G, R, A layout whatever the 32-bit
             // source format is.
             BitmapData bmpData = bmp.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);

@@ -247,18 +247,29 @@ namespace GalvaVik.Tests
                     palette.Entries[0] = Harness.Screen;
                     bmp.Palette = palette;
                     bmp.Save(Path.Combine(folder, "palette" + frame.ToString("D4") + ".png"), ImageFormat.Png);
+                    bmp.Save(Path.Combine(folder, "palette" + frame.ToString("D4") + ".bmp"), ImageFormat.Bmp);
+                }
+                // libgdiplus writes and reads BMPs at 0 dpi.
+                using (Bitmap bmp = new Bitmap(32, 24, PixelFormat.Format32bppArgb))
+                {
+                    using (Graphics g = Graphics.FromImage(bmp))
+                        g.Clear(Harness.Screen);
+                    bmp.Save(Path.Combine(folder, "argb" + frame.ToString("D4") + ".bmp"), ImageFormat.Bmp);
                 }
             }
-            MainForm form = Harness.Start();
-            try
+            foreach (string fileName in new[] { "palette0001.png", "palette0001.bmp", "argb0001.bmp" })
             {
-                Harness.Import(form, Path.Combine(folder, "palette0001.png"));
-                Harness.KeyColourDifference(form);
-                Assert.Equal(0, Harness.Matte(form).GetPixel(2, 2).R);
-            }
-            finally
-            {
-                Harness.Close(form);
+                MainForm form = Harness.Start();
+                try
+                {
+                    Harness.Import(form, Path.Combine(folder, fileName));
+                    Harness.KeyColourDifference(form);
+                    Assert.Equal(0, Harness.Matte(form).GetPixel(2, 2).R);
+                }
+                finally
+                {
+                    Harness.Close(form);
+                }
             }
         }
 
