@@ -239,10 +239,14 @@ namespace EvviTec
       try
       {
         FreeImageAPI.FIBITMAP dib = FreeImageAPI.FreeImage.CreateFromBitmap(bmp);
-        FreeImageAPI.FreeImage.Save(FreeImageAPI.FREE_IMAGE_FORMAT.FIF_TARGA, dib, outputFileNames[CurrentFrame], FreeImageAPI.FREE_IMAGE_SAVE_FLAGS.DEFAULT);
+        bool saved = FreeImageAPI.FreeImage.Save(FreeImageAPI.FREE_IMAGE_FORMAT.FIF_TARGA, dib, outputFileNames[CurrentFrame], FreeImageAPI.FREE_IMAGE_SAVE_FLAGS.DEFAULT);
         // The native FreeImage bitmap is not collected by the garbage collector, so it has to be
         // released here.
         FreeImageAPI.FreeImage.Unload(dib);
+        if (!saved)
+        {
+          return false;
+        }
       }
       catch (Exception ex)
       {

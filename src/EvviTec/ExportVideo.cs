@@ -138,6 +138,9 @@ namespace EvviTec
                     }
                     FreeImageAPI.FIBITMAP freeImageResizedBmp = FreeImageAPI.FreeImage.Rescale(freeImageImageBmp, outputWidth, outputHeight, resizeFilter);
                     FreeImageAPI.FreeImage.Unload(freeImageImageBmp);
+                    // The caller's bitmap is replaced by the resized one, which Add disposes
+                    // instead.
+                    bmp.Dispose();
                     // GetBitmap returns a managed Bitmap, so the resized native image can be
                     // unloaded right after.
                     bmp = FreeImageAPI.FreeImage.GetBitmap(freeImageResizedBmp);

@@ -94,6 +94,10 @@ namespace GalvaVik.Tests
                 Assert.Equal(Color.FromArgb(255, 180, 90, 120), frames.ImageBitmap.GetPixel(15, 11));
                 Assert.Equal(0f, frames.AlphaMatte.GetElement(2, 2));
                 Assert.Equal(1f, frames.AlphaMatte.GetElement(15, 11));
+
+                // A frame that cannot be written is reported, not counted as saved.
+                EvviTec.ExportVideo export = (EvviTec.ExportVideo)Harness.Call(form, "CreateExport", OutputTypes.TGASingle, Path.Combine(folder, "missing", "out.tga"), 1, 1);
+                Harness.Answering(form, DialogResult.OK, delegate { Assert.False(export.Add(Harness.Frame(1))); });
             }
             finally
             {
