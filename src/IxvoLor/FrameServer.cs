@@ -438,12 +438,14 @@ namespace IxvoLor
                     ((IDisposable)bmpGraphics).Dispose();
                 }
             }
+            bmpNew.Dispose();
 
             // Create alpha matte
             if (pixelSize == 4 && !ignoreAlphaChannel)
             {
                 // The alpha field is stored only in the first (blue) byte of a 24-bit bitmap so
                 // GDI+ can scale it like the colour field.
+                alphaMatte = new Matte(bmp.Width, bmp.Height);
                 bmpNew = new Bitmap(bmp.Width, bmp.Height / 2, PixelFormat.Format24bppRgb);
                 using (RawBitmapRgb24 raw = new RawBitmapRgb24(bmpNew))
                 {
@@ -492,6 +494,7 @@ namespace IxvoLor
                         ((IDisposable)extendedBmpGraphics).Dispose();
                     }
                 }
+                bmpNew.Dispose();
 
                 // Grayscale from red
                 using (RawBitmapRgb24 raw = new RawBitmapRgb24(extendedBmpNew))
@@ -509,6 +512,7 @@ namespace IxvoLor
                         firstByte += raw.Offset;
                     }
                 }
+                extendedBmpNew.Dispose();
             }
         }
 

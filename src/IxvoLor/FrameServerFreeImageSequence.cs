@@ -128,10 +128,10 @@ namespace IxvoLor
         }
 
         /// <summary>
-        /// Builds the frame list from the chosen file. If its name ends in digits, e.g.
-        /// "shot0007.png", files are collected from number 7 upward with the same zero padding
-        /// ("shot0008.png", ...) until the first gap. A name without trailing digits becomes a
-        /// one-frame sequence.
+        /// Builds the frame list from the chosen file. If its name ends in digits (the last nine
+        /// at most), e.g. "shot0007.png", files are collected from number 7 upward with the same
+        /// zero padding ("shot0008.png", ...) until the first gap. A name without trailing digits
+        /// becomes a one-frame sequence.
         /// </summary>
         protected override bool OpenFile(string fileName)
         {
@@ -146,7 +146,7 @@ namespace IxvoLor
                 framesFileNames = new List<string>();
 
                 string theFileName = Path.GetFileNameWithoutExtension(fileName);
-                Match digitsAtTheEnd = Regex.Match(theFileName, "\\d+$");
+                Match digitsAtTheEnd = Regex.Match(theFileName, "\\d{1,9}$");
                 if (digitsAtTheEnd.Success)
                 {
                     // Keeps only the prefix before the number. The digit count sets the padding
@@ -164,9 +164,8 @@ namespace IxvoLor
                         int currentNumber = imageSequenceFirstNumber + framesFileNames.Count;
                         // "D" + length pads to at least the original width; once the number overflows
                         // the width, e.g. 99 to 100, the longer name is used as is.
-                        string currentFrameFileName = Path.GetDirectoryName(fileName)
-                            + Path.DirectorySeparatorChar + theFileName
-                            + currentNumber.ToString("D" + digitsAtTheEnd.Length.ToString()) + Path.GetExtension(fileName);
+                        string currentFrameFileName = Path.Combine(Path.GetDirectoryName(fileName), theFileName
+                            + currentNumber.ToString("D" + digitsAtTheEnd.Length.ToString()) + Path.GetExtension(fileName));
 
                         if (File.Exists(currentFrameFileName))
                         {

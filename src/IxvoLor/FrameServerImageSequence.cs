@@ -54,8 +54,9 @@ namespace IxvoLor
         }
 
         /// <summary>
-        /// Same sequence discovery as the FreeImage server: trailing digits in the file name give
-        /// the first number and the padding width, and scanning stops at the first missing number.
+        /// Same sequence discovery as the FreeImage server: trailing digits in the file name (the
+        /// last nine at most) give the first number and the padding width, and scanning stops at
+        /// the first missing number.
         /// </summary>
         protected override bool OpenFile(string fileName)
         {
@@ -70,7 +71,7 @@ namespace IxvoLor
                 framesFileNames = new List<string>();
 
                 string theFileName = Path.GetFileNameWithoutExtension(fileName);
-                Match digitsAtTheEnd = Regex.Match(theFileName, "\\d+$");
+                Match digitsAtTheEnd = Regex.Match(theFileName, "\\d{1,9}$");
                 if (digitsAtTheEnd.Success)
                 {
                     theFileName = theFileName.Substring(0, theFileName.Length - digitsAtTheEnd.Length);
@@ -84,9 +85,8 @@ namespace IxvoLor
                         // Frames are counted from the first number chosen, not from zero, so
                         // choosing "img0050.png" makes frame 1 be 50.
                         int currentNumber = imageSequenceFirstNumber + framesFileNames.Count;
-                        string currentFrameFileName = Path.GetDirectoryName(fileName)
-                            + Path.DirectorySeparatorChar + theFileName
-                            + currentNumber.ToString("D" + digitsAtTheEnd.Length.ToString()) + Path.GetExtension(fileName);
+                        string currentFrameFileName = Path.Combine(Path.GetDirectoryName(fileName), theFileName
+                            + currentNumber.ToString("D" + digitsAtTheEnd.Length.ToString()) + Path.GetExtension(fileName));
 
                         if (File.Exists(currentFrameFileName))
                         {
