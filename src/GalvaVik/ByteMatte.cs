@@ -44,12 +44,12 @@ namespace GalvaVik
 		}
 		
 		/// <summary>
-		/// Shallow copy: the clone shares the same matte array until a method replaces it with a
-		/// new one.
+		/// The clone gets its own copy of the matte array, so blurring one leaves the other.
 		/// </summary>
 		public object Clone()
 		{
 			ByteMatte newMatte = MemberwiseClone() as ByteMatte;
+			newMatte.matte = (byte[])matte.Clone();
 			return newMatte;
 		}
 		
@@ -71,10 +71,9 @@ namespace GalvaVik
 			{
 				for (j=x1;j<=x2;j++)
 				{
-					// Only pixels more than one step inside the padded region are eroded; border
-					// rows and columns of the region are copied unchanged, so neighbour reads
-					// never leave it.
-					if (i>y1 && i<y2-1 && j>x1 && j<x2-1)
+					// Only pixels inside the padded region are eroded; its border rows and
+					// columns are copied unchanged, so neighbour reads never leave it.
+					if (i>y1 && i<y2 && j>x1 && j<x2)
 					{
 						minimum = GetElement(j, i);
 						byte k = GetElement(j, i-1);
@@ -344,8 +343,7 @@ namespace GalvaVik
 				int val;
 				int l1;
 				int lastOne;
-				// Only the top half of the rows is processed.
-				for (int y=0;y<(height/2);y++)
+				for (int y=0;y<height;y++)
 				{
 					tempVal=0;
 					for (i=0;i<r-1;i++)
@@ -353,7 +351,7 @@ namespace GalvaVik
 						tempVal+=matte[index+i];
 					}
 					f = matte[index+r-1];
-					lastOne = matte[index+r-2];
+					lastOne = matte[index+Math.Max(r-2, 0)];
 					tempVal += (int)(f*r2);
 					tempVal += matte[index]*r;
 					val = matte[index];
@@ -413,8 +411,9 @@ namespace GalvaVik
 			if (y1<0)
 				y1 = 0;
 
-			y2 = 0;
-			// Stops above y1, so a single non-zero row leaves y2 just past y1 before padding.
+			// Starts at y1 and stops above it, so a single non-zero row leaves y2 just past y1
+			// before padding, or at y1 when that row is the last.
+			y2 = y1;
 			for (int y=height-1;y>y1;y--)
 			{
 				y2 = y;
@@ -453,7 +452,7 @@ namespace GalvaVik
 			if (x1<0)
 				x1 = 0;
 
-			x2 = 0;
+			x2 = x1;
 			for (int x=width-1;x>x1;x--)
 			{
 				x2 = x;

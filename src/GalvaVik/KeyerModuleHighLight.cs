@@ -170,7 +170,6 @@ namespace GalvaVik
 		{
 			w.WriteStartElement(node);
 			w.WriteElement<bool>("Render", KeyerEnabled);
-			w.WriteElement<bool>("Render", KeyerEnabled);
 			w.WriteElement<decimal>("Threshold", thresholdNumberUserControl.Value);
 			w.WriteElement<decimal>("Opacity", opacityNumberUserControl.Value);
 			w.WriteElement<decimal>("BlurStdDev", blurNumberUserControl.Value);

@@ -449,6 +449,7 @@ namespace GalvaVik
                 {
                     editRotoToolStripButton.CheckState = CheckState.Checked;
                     drawRotoToolStripButton.CheckState = CheckState.Unchecked;
+                    moveRotoToolStripButton.CheckState = CheckState.Unchecked;
 
                     // A tab selected event for the current tab is replayed, so the UI refreshes
                     // for the edit mode that was just checked.

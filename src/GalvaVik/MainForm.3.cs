@@ -428,6 +428,7 @@ namespace GalvaVik
 			ProjectChanged = true;
 			// The new mask starts empty, so the tool switches to drawing.
 			editRotoToolStripButton.CheckState = CheckState.Unchecked;
+			moveRotoToolStripButton.CheckState = CheckState.Unchecked;
 			drawRotoToolStripButton.CheckState = CheckState.Checked;
 			previewUserControl.UserMode = PreviewUserModes.DrawCurve;
 		}
@@ -550,9 +551,9 @@ namespace GalvaVik
 
 		void RotoBlurNumericUpDownValueChanged(object sender, EventArgs e)
 		{
-			UpdateRotoMaskProperties();
 			// The cell text is what UpdateRotoMaskProperties reads back into the mask.
 			rotoMasksListViewEx.Items[rotoMasksListViewEx.SelectedIndices[0]].SubItems[5].Text = rotoBlurNumericUpDown.Value.ToString();
+			UpdateRotoMaskProperties();
 			keyer.StartTask(CalcTypes.Render, keyer.Frames.CurrentFrame);
 			calculationToolStripProgressBar.Visible = keyer.Frames.VideoLoaded;
 			ProjectChanged = true;
@@ -570,8 +571,8 @@ namespace GalvaVik
 
 		void ExpansionNumericUpDownValueChanged(object sender, EventArgs e)
 		{
-			UpdateRotoMaskProperties();
 			rotoMasksListViewEx.Items[rotoMasksListViewEx.SelectedIndices[0]].SubItems[6].Text = rotoExpansionNumericUpDown.Value.ToString();
+			UpdateRotoMaskProperties();
 			keyer.StartTask(CalcTypes.Render, keyer.Frames.CurrentFrame);
 			calculationToolStripProgressBar.Visible = keyer.Frames.VideoLoaded;
 			ProjectChanged = true;

@@ -514,8 +514,8 @@ namespace GalvaVik
             keyer.WaitForCalculationThreadToFinish();
             // Setting the dialog's FileName makes a later open dialog start at this file.
             this.openProjectDialog.FileName = fileName;
-            // projectFileName is set before loading. If loading fails, projectSaved keeps its
-            // previous value, so the title and later saves depend on that earlier state.
+            // projectFileName is set before loading, which finds a moved video beside it. If
+            // loading fails, the project counts as unsaved, so Save asks for a file name.
             projectFileName = fileName;
 
             // Calculations stay suspended while the file is applied to the controls. Each control
@@ -531,6 +531,10 @@ namespace GalvaVik
             {
                 this.projectSaved = true;
                 ProjectChanged = false;
+            }
+            else
+            {
+                this.projectSaved = false;
             }
             Cursor.Current = Cursors.Default;
             UpdateFormHeader();

@@ -42,6 +42,7 @@ namespace GalvaVik
 		public object Clone()
 		{
 			Matte newMatte = MemberwiseClone() as Matte;
+			newMatte.matte = (float[])matte.Clone();
 			return newMatte;
 		}
 		

@@ -1055,7 +1055,7 @@ namespace GalvaVik
             return;
           // SetRotoPoint addresses the point by the index taken at mouse down, not by the
           // clickedRotoPoint reference.
-          if (clickedRotoPoint != null && e.Button == MouseButtons.Left)
+          if (clickedRotoPoint != null && e.Button == MouseButtons.Left && !drag)
           {
             // Move roto point
             currentRotoMask.SetRotoPoint(clickedRotoPointIndex, clickedHandleType, Conversions.Round(PreviewToRealX(e.X)) - pXOffset,
@@ -1237,6 +1237,8 @@ namespace GalvaVik
         currentRotoMask.Remove(
           currentRotoMask[currentRotoMask.Count - 1]);
         previewPictureBox.Invalidate();
+        OnCurveChanged();
+        OnCalculationRequested();
       }
     }
 

@@ -493,9 +493,8 @@ namespace GalvaVik {
                 for(to = i + 1; !rotoFrame.RotoPoints[to % rotoFrame.RotoPoints.Count].Enabled; to++);
                 to %= rotoFrame.RotoPoints.Count;
                 // On an open curve, wrapping round means i was the last enabled point, so there is
-                // no segment after it.
+                // no segment after it; a segment hit before it stands.
                 if(to < i && rotoFrame.CurveClosed == false) {
-                    r1 = r2 = null;
                     return;
                 }
                 if(!rotoFrame.RotoPoints[to].Enabled)
@@ -643,10 +642,10 @@ namespace GalvaVik {
         }//SplitSegment
 
         /// <summary>
-        /// Opens the current frame's curve and clears the selection.
+        /// Removes the current frame's points, opens its curve and clears the selection.
         /// </summary>
         public void RemoveAll() {
-            new List<RotoPoint>();
+            rotoFrame.RotoPoints = new List<RotoPoint>();
             rotoFrame.CurveClosed = false;
             selectedRotoPoint = null;
         }//RemoveAll
@@ -681,7 +680,7 @@ namespace GalvaVik {
             // The current frame is rebuilt from the remaining keyframes, so the selected point
             // object is no longer part of it.
             this.selectedRotoPoint = null;
-            rotoFrame = KeyFramedFrame(index);
+            rotoFrame = KeyFramedFrame(this.frame);
         }//RemoveKeyframe
 
         /// <summary>
@@ -879,12 +878,14 @@ namespace GalvaVik {
             RotoMask r = this.MemberwiseClone() as RotoMask;
             if(this.rotoFrames != null) {
                 // Every keyframe is cloned, so editing the copy's keyframes leaves this mask's
-                // keyframes as they are. Other fields are copied as MemberwiseClone copies them.
+                // keyframes as they are, and the copy's current frame is built from them. Other
+                // fields are copied as MemberwiseClone copies them.
                 Dictionary<int, RotoFrame> f = new Dictionary<int, RotoFrame>();
                 foreach(KeyValuePair<int, RotoFrame> kvp in this.rotoFrames) {
                     f.Add(kvp.Key, (RotoFrame)kvp.Value.Clone());
                 }//foreach
                 r.rotoFrames = f;
+                r.rotoFrame = r.KeyFramedFrame(r.frame);
             }//if
             return r;
         }//Clone

@@ -126,6 +126,8 @@ namespace GalvaVik
 			}
 
 			//Show the image
+			if (pictureBox.Image != null)
+				pictureBox.Image.Dispose();
 			pictureBox.Image = memoryImage;
 		}
 		#endregion
@@ -175,7 +177,7 @@ namespace GalvaVik
 				int top = Math.Min(this.selectionStartY, this.lastEndY);
 				int width = Math.Abs(this.selectionStartX - this.lastEndX);
 				int height = Math.Abs(this.selectionStartY - this.lastEndY);
-				ControlPaint.DrawReversibleFrame(new Rectangle(left, top, width, height), Color.White, FrameStyle.Dashed);
+				ControlPaint.DrawReversibleFrame(pictureBox.RectangleToScreen(new Rectangle(left, top, width, height)), Color.White, FrameStyle.Dashed);
 			} // remove selection
 			if (selecting)
 			{
@@ -183,7 +185,7 @@ namespace GalvaVik
 				int top = Math.Min(this.selectionStartY, this.selectionEndY);
 				int width = Math.Abs(this.selectionStartX - this.selectionEndX);
 				int height = Math.Abs(this.selectionStartY - this.selectionEndY);
-				ControlPaint.DrawReversibleFrame(new Rectangle(left, top, width, height), Color.White, FrameStyle.Dashed);
+				ControlPaint.DrawReversibleFrame(pictureBox.RectangleToScreen(new Rectangle(left, top, width, height)), Color.White, FrameStyle.Dashed);
 			} // draw selection
 		} // DrawSelectionRectangle
 		
@@ -200,6 +202,10 @@ namespace GalvaVik
                 if(components != null)
                 {
                 components.Dispose();
+                }
+                if(pictureBox.Image != null)
+                {
+                pictureBox.Image.Dispose();
                 }
 			}
 			base.Dispose( disposing );

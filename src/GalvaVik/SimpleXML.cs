@@ -73,8 +73,7 @@ namespace GalvaVik
 
         public void PutValue(string xPath, int value)
         {
-            // Converted without the format info, so the current culture is used here.
-            this.PutValue(xPath, Convert.ToString(value));
+            this.PutValue(xPath, Convert.ToString(value, this.defaultNumberFormatInfo));
         }
 
         public decimal GetValue(string xPath, decimal defaultValue)

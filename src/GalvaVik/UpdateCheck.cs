@@ -19,11 +19,12 @@ namespace GalvaVik
             Version thisVer = Assembly.GetExecutingAssembly().GetName().Version;
             Version serverVer = thisVer;
             string newVer = "";
+            XmlTextReader tr = null;
 
             try
             {
                 string url = "http://www.videokeying.example/GalvaVikVersion.xml";
-                XmlTextReader tr = new XmlTextReader(url);
+                tr = new XmlTextReader(url);
                 // DTDs in the downloaded file are rejected.
                 tr.DtdProcessing = DtdProcessing.Prohibit;
                 tr.MoveToContent();
@@ -66,6 +67,8 @@ namespace GalvaVik
             }
             catch (Exception)
             {
+                if (tr != null)
+                    tr.Close();
                 MessageBox.Show("Could not connect to server.", "Error");
                 return;
             }

@@ -12,15 +12,15 @@ namespace GalvaVik
         /// </summary>
         public static bool OpenFrameServerVideo(string fileName, bool aviSynth, bool matteBitmapCreation, bool ignoreAlpha, bool guessScreen, bool freeImageJpeg, string affix, ref IxvoLor.FrameServer frames)
         {
-            // An empty name yields an empty server without closing the old one.
+            if (frames!=null)
+                frames.Close();
+
+            // An empty name yields an empty server.
             if (fileName == null || fileName == string.Empty)
             {
                 frames = new IxvoLor.FrameServer();
                 return false;
             }
-
-            if (frames!=null)
-                frames.Close();
 
             if (aviSynth)
             {

@@ -108,6 +108,13 @@ namespace GalvaVik.Tests
                 Assert.True(loaded.RotoFrames[0].CurveClosed);
                 Assert.Equal(20, loaded.RotoFrames[2].RotoPoints[1].X);
                 Assert.Equal("project.xml - DordaNex Keyer", form.Text);
+
+                // A project that fails to load is not saved over by the next Save.
+                string broken = Path.Combine(folder, "broken.xml");
+                File.WriteAllText(broken, "<GalvaVik><Input><RenderAlpha>maybe</RenderAlpha></Input></GalvaVik>");
+                Harness.Answering(form, DialogResult.OK, delegate { Harness.Call(form, "OpenProject", broken); });
+                Harness.Answering(form, DialogResult.Cancel, delegate { Harness.Call(form, "SaveProject"); });
+                Assert.Contains("maybe", File.ReadAllText(broken));
             }
             finally
             {

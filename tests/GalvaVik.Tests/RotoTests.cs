@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -87,6 +88,55 @@ namespace GalvaVik.Tests
                 Harness.Scroll(form, 3);
                 Harness.Click(form, "deleteKeyframeToolStripMenuItem");
                 Assert.False(mask.KeyFramed(2));
+            }
+            finally
+            {
+                Harness.Close(form);
+            }
+        }
+
+        [Fact]
+        public void EditModeMovesOnlyTheGrabbedPointAndSplitsTheClickedSegment()
+        {
+            MainForm form = Harness.Start();
+            try
+            {
+                Harness.Import(form, Harness.WriteSequence(Harness.NewFolder(), 3));
+                RotoMask mask = AddRectangleMask(form);
+                PreviewUserControl preview = Harness.Get<PreviewUserControl>(form, "previewUserControl");
+                // Image pixel (x, y) on the preview as it stands.
+                Action<string, int, int, int> mouse = delegate(string handler, int clicks, int x, int y)
+                {
+                    x = (int)Harness.Call(preview, "RealToPreviewX", Harness.Get<int>(preview, "imageOffsetX") + x) + Harness.Get<int>(preview, "previewOffsetX");
+                    y = (int)Harness.Call(preview, "RealToPreviewY", Harness.Get<int>(preview, "imageOffsetY") + y) + Harness.Get<int>(preview, "previewOffsetY");
+                    Harness.Call(preview, handler, preview, new MouseEventArgs(MouseButtons.Left, clicks, x, y, 0));
+                };
+
+                // A point clicked and let go, then an Alt drag: the view pans, the point stays.
+                mouse("PreviewPictureBoxMouseDown", 1, 24, 20);
+                mouse("PreviewPictureBoxMouseUp", 1, 24, 20);
+                typeof(PreviewUserControl).GetField("altPressed", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(preview, true);
+                mouse("PreviewPictureBoxMouseDown", 1, 2, 2);
+                mouse("PreviewPictureBoxMouseMove", 1, 6, 8);
+                mouse("PreviewPictureBoxMouseUp", 1, 6, 8);
+                typeof(PreviewUserControl).GetField("altPressed", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(preview, false);
+                Assert.Equal(24, mask[2].X);
+                Assert.Equal(20, mask[2].Y);
+
+                // An open curve whose last slot is only enabled in a later keyframe.
+                Harness.Click(form, "addMaskToolStripMenuItem");
+                RotoMask open = preview.CurrentRotoMask;
+                open.Add(new RotoPoint(4, 4));
+                open.Add(new RotoPoint(20, 4));
+                open.Add(new RotoPoint(20, 16));
+                Harness.Scroll(form, 3);
+                open.Add(new RotoPoint(4, 16));
+                Harness.Scroll(form, 1);
+                Harness.Call(form, "RotoscopingToolStripItemClicked", form, new ToolStripItemClickedEventArgs(Harness.Get<ToolStripItem>(form, "editRotoToolStripButton")));
+                mouse("PreviewPictureBoxMouseDown", 2, 12, 4);
+                Assert.Equal(5, open.Count);
+                Assert.InRange(open[1].X, 5, 19);
+                Assert.Equal(4, open[1].Y);
             }
             finally
             {
