@@ -115,11 +115,12 @@ namespace GalvaVik.Tests
                 // A point clicked and let go, then an Alt drag: the view pans, the point stays.
                 mouse("PreviewPictureBoxMouseDown", 1, 24, 20);
                 mouse("PreviewPictureBoxMouseUp", 1, 24, 20);
-                typeof(PreviewUserControl).GetField("altPressed", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(preview, true);
+                FieldInfo altPressed = typeof(PreviewUserControl).GetField("altPressed", BindingFlags.Instance | BindingFlags.NonPublic);
+                altPressed.SetValue(preview, true);
                 mouse("PreviewPictureBoxMouseDown", 1, 2, 2);
                 mouse("PreviewPictureBoxMouseMove", 1, 6, 8);
                 mouse("PreviewPictureBoxMouseUp", 1, 6, 8);
-                typeof(PreviewUserControl).GetField("altPressed", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(preview, false);
+                altPressed.SetValue(preview, false);
                 Assert.Equal(24, mask[2].X);
                 Assert.Equal(20, mask[2].Y);
 
