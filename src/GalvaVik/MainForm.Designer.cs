@@ -6,7 +6,7 @@ namespace GalvaVik
 
 		/// <summary>
 		/// Creates the controls of the main window. The fields are declared in MainForm.cs and
-		/// Dispose is in MainForm.3.cs.
+		/// Dispose is in MainForm.EditMenuAndRotoMasks.cs.
 		/// </summary>
 		private void InitializeComponent()
 		{
