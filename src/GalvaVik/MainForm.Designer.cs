@@ -23,7 +23,7 @@ namespace GalvaVik
 			this.saveImageSequenceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
 			this.recentProjectsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
+			this.toolStripSeparator12 = new System.Windows.Forms.ToolStripSeparator();
 			this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.editToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.setOutputRangeStartToCurrentFrameToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -269,7 +269,7 @@ namespace GalvaVik
 				this.saveImageSequenceToolStripMenuItem,
 				this.toolStripSeparator2,
 				this.recentProjectsToolStripMenuItem,
-				this.toolStripMenuItem1,
+				this.toolStripSeparator12,
 				this.exitToolStripMenuItem});
 			this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
 			this.fileToolStripMenuItem.Size = new System.Drawing.Size(37, 22);
@@ -344,10 +344,10 @@ namespace GalvaVik
 			this.recentProjectsToolStripMenuItem.Size = new System.Drawing.Size(240, 22);
 			this.recentProjectsToolStripMenuItem.Text = "&Recent projects";
 			// 
-			// toolStripMenuItem1
+			// toolStripSeparator12
 			// 
-			this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-			this.toolStripMenuItem1.Size = new System.Drawing.Size(237, 6);
+			this.toolStripSeparator12.Name = "toolStripSeparator12";
+			this.toolStripSeparator12.Size = new System.Drawing.Size(237, 6);
 			// 
 			// exitToolStripMenuItem
 			// 
@@ -1714,8 +1714,8 @@ namespace GalvaVik
 			this.rotoExpansionNumericUpDown.Size = new System.Drawing.Size(70, 20);
 			this.rotoExpansionNumericUpDown.TabIndex = 6;
 			this.rotoExpansionNumericUpDown.Visible = false;
-			this.rotoExpansionNumericUpDown.ValueChanged += new System.EventHandler(this.ExpansionNumericUpDownValueChanged);
-			this.rotoExpansionNumericUpDown.Leave += new System.EventHandler(this.ExpansionNumericUpDownLeave);
+			this.rotoExpansionNumericUpDown.ValueChanged += new System.EventHandler(this.RotoExpansionNumericUpDownValueChanged);
+			this.rotoExpansionNumericUpDown.Leave += new System.EventHandler(this.RotoExpansionNumericUpDownLeave);
 			// 
 			// rotoMasksListViewEXMenuStrip
 			// 

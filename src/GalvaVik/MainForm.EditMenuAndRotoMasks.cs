@@ -90,27 +90,27 @@ namespace GalvaVik
 		/// </summary>
 		void SetLastEmptyFrameToCurrentFrameToolStripMenuItemClick(object sender, EventArgs e)
 		{
-			decimal EFrame = diffEmptyFrameNumberUserControl.Value;
-			decimal DFrames = diffFramesNumberUserControl.Value;
-			decimal CFrame = keyer.Frames.CurrentFrame;
-			if(EFrame > CFrame)
+			decimal emptyFrame = diffEmptyFrameNumberUserControl.Value;
+			decimal emptyFrameCount = diffFramesNumberUserControl.Value;
+			decimal currentFrame = keyer.Frames.CurrentFrame;
+			if(emptyFrame > currentFrame)
 			{
-				EFrame = CFrame;
-				DFrames = 1;
+				emptyFrame = currentFrame;
+				emptyFrameCount = 1;
 			}
 			else
 			{
-				if((CFrame - EFrame + 1) > (decimal)10)
+				if((currentFrame - emptyFrame + 1) > 10)
 				{
-					DFrames = 10;
+					emptyFrameCount = 10;
 				}
 				else
 				{
-					DFrames = CFrame - EFrame + 1;
+					emptyFrameCount = currentFrame - emptyFrame + 1;
 				}
 			}
-			diffEmptyFrameNumberUserControl.Value = EFrame;
-			diffFramesNumberUserControl.Value = DFrames;
+			diffEmptyFrameNumberUserControl.Value = emptyFrame;
+			diffFramesNumberUserControl.Value = emptyFrameCount;
 		}
 
 		void DiffBlurNumberUserControlNumberChanged(object sender, EventArgs e)
@@ -141,7 +141,7 @@ namespace GalvaVik
 					frameNumberTrackBar.Value = frameNumberTrackBar.Value + 1;
 					UpdateRotoMaskProperties();
 					previewUserControl.ClearSelected();
-					keyer.ShowFrame((int)frameNumberTrackBar.Value);
+					keyer.ShowFrame(frameNumberTrackBar.Value);
 					// The progress bar is shown only when a video is loaded to calculate from.
 					calculationToolStripProgressBar.Visible = keyer.Frames.VideoLoaded;
 				}
@@ -153,7 +153,7 @@ namespace GalvaVik
 					frameNumberTrackBar.Value = frameNumberTrackBar.Value - 1;
 					UpdateRotoMaskProperties();
 					previewUserControl.ClearSelected();
-					keyer.ShowFrame((int)frameNumberTrackBar.Value);
+					keyer.ShowFrame(frameNumberTrackBar.Value);
 					calculationToolStripProgressBar.Visible = keyer.Frames.VideoLoaded;
 				}
 			}
@@ -287,8 +287,7 @@ namespace GalvaVik
 		{
 			if(e.Button == MouseButtons.Right)
 			{
-				ListViewHitTestInfo hitTest;
-				hitTest = rotoMasksListViewEx.HitTest(e.X, e.Y);
+				ListViewHitTestInfo hitTest = rotoMasksListViewEx.HitTest(e.X, e.Y);
 				// The context menu opens only over an item, so its actions always have a row to
 				// act on.
 				if(hitTest.Item != null)
@@ -397,7 +396,7 @@ namespace GalvaVik
 		{
 			rotoMasks.Add(new RotoMask());
 			// Count is read after Add, so the new row is numbered from 1 like the others.
-			ListViewItem tempItem = new ListViewItem((rotoMasks.Count).ToString());
+			ListViewItem tempItem = new ListViewItem(rotoMasks.Count.ToString());
 			tempItem.SubItems.Add("Unnamed");
 			// These default texts must match the strings that UpdateRotoMaskProperties compares
 			// against, or the mask keeps its own defaults.
@@ -406,8 +405,8 @@ namespace GalvaVik
 			tempItem.SubItems.Add("Linear");
 			// This is zero with two decimal places, so the cell reads "0.00" in the culture's
 			// format.
-			tempItem.SubItems.Add(new decimal(0, 0, 0, false, 2).ToString());
-			tempItem.SubItems.Add(new decimal(0, 0, 0, false, 2).ToString());
+			tempItem.SubItems.Add(0.00M.ToString());
+			tempItem.SubItems.Add(0.00M.ToString());
 			rotoMasksListViewEx.Items.Add(tempItem);
 			rotoMasksListViewEx.Items[rotoMasksListViewEx.Items.Count - 1].Selected = true;
 			int frameNumberToDisplay = keyer.Frames.CurrentFrame;
@@ -569,7 +568,7 @@ namespace GalvaVik
 			rotoMasksListViewEx.Focus();
 		}
 
-		void ExpansionNumericUpDownValueChanged(object sender, EventArgs e)
+		void RotoExpansionNumericUpDownValueChanged(object sender, EventArgs e)
 		{
 			rotoMasksListViewEx.Items[rotoMasksListViewEx.SelectedIndices[0]].SubItems[6].Text = rotoExpansionNumericUpDown.Value.ToString();
 			UpdateRotoMaskProperties();
@@ -578,7 +577,7 @@ namespace GalvaVik
 			ProjectChanged = true;
 		}
 
-		void ExpansionNumericUpDownLeave(object sender, EventArgs e)
+		void RotoExpansionNumericUpDownLeave(object sender, EventArgs e)
 		{
 			rotoMasksListViewEx.EndEditing(true);
 			UpdateRotoMaskProperties();

@@ -209,7 +209,7 @@ namespace GalvaVik
 						matteExport.Close();
 					}
 				}
-				// Add closes both on an error or a cancel.
+				// On an error or a cancel, Add closed its own export and the loop the other.
 				if(completed)
 				{
 					colourExport.Close();

@@ -101,11 +101,11 @@ namespace GalvaVik
             // this keeps the saved order.
             for (int i = mru.MaxEntries - 1; i >= 0; i--)
             {
-                string tmpString = SettingsFile.GetSetting("MostRecentlyUsedProjects/Project" + i, "");
+                string recentProject = SettingsFile.GetSetting("MostRecentlyUsedProjects/Project" + i, "");
                 // Blank entries and files that no longer exist are skipped, so the recent list
                 // only offers projects that can be opened.
-                if (tmpString != "" && File.Exists(tmpString))
-                    mru.AddFile(tmpString);
+                if (recentProject != "" && File.Exists(recentProject))
+                    mru.AddFile(recentProject);
             }
 
             ReadOptions();
@@ -240,96 +240,96 @@ namespace GalvaVik
             try
             {
                 // parse file
-                SimpleXml SettingsFile = new SimpleXml(fileName, "GalvaVik");
+                SimpleXml projectFile = new SimpleXml(fileName, "GalvaVik");
 
 
                 // Projects without this flag are read with the current culture's number format;
                 // flagged projects keep the default invariant format.
-                if (!SettingsFile.GetValue("Project/InvariantCultureNumberFormat", false))
-                    SettingsFile.NumberFormat = System.Globalization.CultureInfo.CurrentCulture.NumberFormat;
+                if (!projectFile.GetValue("Project/InvariantCultureNumberFormat", false))
+                    projectFile.NumberFormat = System.Globalization.CultureInfo.CurrentCulture.NumberFormat;
 
                 // main settings
-                alphaChannelToolStripButton.Checked = SettingsFile.GetValue("Input/RenderAlpha", false);
-                string tempVideoFileName = SettingsFile.GetValue("Input/VideoFileName", "");
-                deinterlacingComboBox.SelectedIndex = SettingsFile.GetStringIndex("Input/DeinterlaceMethod", inputDeinterlaceStrings, 0);
+                alphaChannelToolStripButton.Checked = projectFile.GetValue("Input/RenderAlpha", false);
+                string tempVideoFileName = projectFile.GetValue("Input/VideoFileName", "");
+                deinterlacingComboBox.SelectedIndex = projectFile.GetStringIndex("Input/DeinterlaceMethod", inputDeinterlaceStrings, 0);
                 // If a number does not parse in the chosen format, the read is retried with the
                 // invariant culture. This covers files whose decimal separator differs from the
                 // current culture.
                 try
-                {   inputFrameRateNumericUpDown.Value = SettingsFile.GetValue("Input/FrameRate", optionsForm.NumericDefaultFrameRate); }
+                {   inputFrameRateNumericUpDown.Value = projectFile.GetValue("Input/FrameRate", optionsForm.NumericDefaultFrameRate); }
                 catch (Exception)
                 {
-                    SettingsFile.NumberFormat = System.Globalization.CultureInfo.InvariantCulture.NumberFormat;
-                    inputFrameRateNumericUpDown.Value = SettingsFile.GetValue("Input/FrameRate", optionsForm.NumericDefaultFrameRate); 
+                    projectFile.NumberFormat = System.Globalization.CultureInfo.InvariantCulture.NumberFormat;
+                    inputFrameRateNumericUpDown.Value = projectFile.GetValue("Input/FrameRate", optionsForm.NumericDefaultFrameRate); 
                 }
                 
                 // The play timer interval is in milliseconds per frame, for example 25 fps gives
                 // 1000 / 25 = 40 ms.
                 videoPlayTimer.Interval = (int)(1000 / inputFrameRateNumericUpDown.Value);
-                inputFrameServer = (InputFrameServer)SettingsFile.GetStringIndex("Input/FrameServer", inputFrameServerStrings, 0);
+                inputFrameServer = (InputFrameServer)projectFile.GetStringIndex("Input/FrameServer", inputFrameServerStrings, 0);
                 // A stored video name with no frame server recorded is opened with the internal
                 // frame server.
                 if (inputFrameServer == InputFrameServer.NoVideo && tempVideoFileName != "")
                     inputFrameServer = InputFrameServer.Internal;
-                inputDPINumberUserControl.Value = SettingsFile.GetValue("Input/DPI", 72M);
+                inputDPINumberUserControl.Value = projectFile.GetValue("Input/DPI", 72M);
                 // preview settings
-                previewZoomFactorComboBox.SelectedIndex = SettingsFile.GetStringIndex("Preview/ZoomFactor", previewZoomFactorStrings, 2);
+                previewZoomFactorComboBox.SelectedIndex = projectFile.GetStringIndex("Preview/ZoomFactor", previewZoomFactorStrings, 2);
 
 
-                previewPixelAspectComboBox.SelectedIndex = SettingsFile.GetStringIndex("Preview/PixelAspectRatio", previewPixelAspectStrings, 0);
+                previewPixelAspectComboBox.SelectedIndex = projectFile.GetStringIndex("Preview/PixelAspectRatio", previewPixelAspectStrings, 0);
 
-                previewBackgroundComboBox.SelectedIndex = SettingsFile.GetStringIndex("Preview/Background", previewBackgroundStrings, 2);
-                backgroundVideoForm.FileName = SettingsFile.GetValue("Preview/BackgroundImage", "");
-                backgroundVideoForm.UseAviSynth = SettingsFile.GetValue("Preview/BackgroundImageUseAviSynth", false);
-                backgroundVideoForm.DeinterlaceAlgorithm = SettingsFile.GetStringIndex("Preview/BackgroundImageDeinterlaceMethod", inputDeinterlaceStrings, 0);
+                previewBackgroundComboBox.SelectedIndex = projectFile.GetStringIndex("Preview/Background", previewBackgroundStrings, 2);
+                backgroundVideoForm.FileName = projectFile.GetValue("Preview/BackgroundImage", "");
+                backgroundVideoForm.UseAviSynth = projectFile.GetValue("Preview/BackgroundImageUseAviSynth", false);
+                backgroundVideoForm.DeinterlaceAlgorithm = projectFile.GetStringIndex("Preview/BackgroundImageDeinterlaceMethod", inputDeinterlaceStrings, 0);
 
-                int RedValue = SettingsFile.GetValue("Preview/BackgroundColor1/Red", 128);
-                int GreenValue = SettingsFile.GetValue("Preview/BackgroundColor1/Green", 128);
-                int BlueValue = SettingsFile.GetValue("Preview/BackgroundColor1/Blue", 128);
+                int RedValue = projectFile.GetValue("Preview/BackgroundColor1/Red", 128);
+                int GreenValue = projectFile.GetValue("Preview/BackgroundColor1/Green", 128);
+                int BlueValue = projectFile.GetValue("Preview/BackgroundColor1/Blue", 128);
 
                 previewColor1Panel.BackColor = Color.FromArgb(RedValue, GreenValue, BlueValue);
                 keyer.PreviewColor1 = previewColor1Panel.BackColor;
 
-                RedValue = SettingsFile.GetValue("Preview/BackgroundColor2/Red", 255);
-                GreenValue = SettingsFile.GetValue("Preview/BackgroundColor2/Green", 255);
-                BlueValue = SettingsFile.GetValue("Preview/BackgroundColor2/Blue", 255);
+                RedValue = projectFile.GetValue("Preview/BackgroundColor2/Red", 255);
+                GreenValue = projectFile.GetValue("Preview/BackgroundColor2/Green", 255);
+                BlueValue = projectFile.GetValue("Preview/BackgroundColor2/Blue", 255);
 
                 previewColor2Panel.BackColor = Color.FromArgb(RedValue, GreenValue, BlueValue);
                 keyer.PreviewColor2 = previewColor2Panel.BackColor;
 
                 // general settings
-                string screenType = SettingsFile.GetValue("General/ScreenType", "Green");
+                string screenType = projectFile.GetValue("General/ScreenType", "Green");
                 switch (screenType)
                 {
-                    case "Green": screenTypeComboBox.SelectedIndex = 0; break;
-                    case "Blue": screenTypeComboBox.SelectedIndex = 1; break;
-                    case "Red": screenTypeComboBox.SelectedIndex = 2; break;
-                    case "Black": screenTypeComboBox.SelectedIndex = 3; break;
-                    case "White": screenTypeComboBox.SelectedIndex = 4; break;
+                    case "Green": screenTypeComboBox.SelectedIndex = (int)ScreenTypes.Green; break;
+                    case "Blue": screenTypeComboBox.SelectedIndex = (int)ScreenTypes.Blue; break;
+                    case "Red": screenTypeComboBox.SelectedIndex = (int)ScreenTypes.Red; break;
+                    case "Black": screenTypeComboBox.SelectedIndex = (int)ScreenTypes.Black; break;
+                    case "White": screenTypeComboBox.SelectedIndex = (int)ScreenTypes.White; break;
                 }
                 
-                colorTypeComboBox.SelectedIndex = SettingsFile.GetStringIndex("General/ColorType",colorTypeStrings, 0);
-                if (SettingsFile.GetValue("General/DifferenceKeyingEnabled",false))
+                colorTypeComboBox.SelectedIndex = projectFile.GetStringIndex("General/ColorType",colorTypeStrings, 0);
+                if (projectFile.GetValue("General/DifferenceKeyingEnabled",false))
                     diffKeyingComboBox.SelectedIndex = 1;
                 else
                     diffKeyingComboBox.SelectedIndex = 0;
                 // The maximum is raised to the stored frame first, so assigning the value does not
                 // fall outside the control's range. The maximum is set again once the video has
                 // been opened.
-                diffEmptyFrameNumberUserControl.Maximum = SettingsFile.GetValue("General/FirstEmptyFrame", 1M);
-                diffEmptyFrameNumberUserControl.Value = SettingsFile.GetValue("General/FirstEmptyFrame", 1M);
-                diffFramesNumberUserControl.Value = SettingsFile.GetValue("General/NumberOfEmptyFrames", 1M);
-                diffBlurNumberUserControl.Value = SettingsFile.GetValue("General/EmptyFrameBlurStdDev", 0M);
-                hueNumberUserControl.Value = SettingsFile.GetValue("General/ExactColorHue", 120M);
-                saturationNumberUserControl.Value = SettingsFile.GetValue("General/ExactColorSaturation", 0.5M);
-                lightnessNumberUserControl.Value = SettingsFile.GetValue("General/ExactColorLightness", 0.5M);
+                diffEmptyFrameNumberUserControl.Maximum = projectFile.GetValue("General/FirstEmptyFrame", 1M);
+                diffEmptyFrameNumberUserControl.Value = projectFile.GetValue("General/FirstEmptyFrame", 1M);
+                diffFramesNumberUserControl.Value = projectFile.GetValue("General/NumberOfEmptyFrames", 1M);
+                diffBlurNumberUserControl.Value = projectFile.GetValue("General/EmptyFrameBlurStdDev", 0M);
+                hueNumberUserControl.Value = projectFile.GetValue("General/ExactColorHue", 120M);
+                saturationNumberUserControl.Value = projectFile.GetValue("General/ExactColorSaturation", 0.5M);
+                lightnessNumberUserControl.Value = projectFile.GetValue("General/ExactColorLightness", 0.5M);
 
                 // pre key
-                preKeyChromaBlurNumberUserControl.Value = (decimal)SettingsFile.GetValue("PreKey/ChromaBlurStdDev", 0.2);
+                preKeyChromaBlurNumberUserControl.Value = (decimal)projectFile.GetValue("PreKey/ChromaBlurStdDev", 0.2);
                
 
                 // rotoscoping
-                rotoscopingToolStripButton.Checked = SettingsFile.GetValue("Rotoscoping/Render", false);
+                rotoscopingToolStripButton.Checked = projectFile.GetValue("Rotoscoping/Render", false);
 
                 
                 // The current mask is cleared before the list is replaced, so the preview never
@@ -340,21 +340,21 @@ namespace GalvaVik
 
                 bool hasKeyFrames = false;
 
-                XmlNodeList rotoMaskNodes = SettingsFile.XmlDocument.SelectNodes(SettingsFile.Root + "/Rotoscoping/RotoMask");
+                XmlNodeList rotoMaskNodes = projectFile.XmlDocument.SelectNodes(projectFile.Root + "/Rotoscoping/RotoMask");
                 foreach (XmlNode rotoMaskNode in rotoMaskNodes)
                 {
                     rotoMasks.Add(new RotoMask());
-                    ListViewItem lvi = new ListViewItem(SettingsFile.GetValueFromNode(rotoMaskNode, "Index", "0"));
-                    lvi.SubItems.Add(SettingsFile.GetValueFromNode(rotoMaskNode, "Name", "Unnamed"));
-                    lvi.SubItems.Add(SettingsFile.GetValueFromNode(rotoMaskNode, "Mode", "Disabled"));
-                    lvi.SubItems.Add(SettingsFile.GetValueFromNode(rotoMaskNode, "Type", "Garbage"));
-                    lvi.SubItems.Add(SettingsFile.GetValueFromNode(rotoMaskNode, "Interpolation", "Hold"));
-                    decimal blurStdDev = SettingsFile.GetValueFromNodeSupressError(rotoMaskNode, "BlurStdDev", 0.0M);
+                    ListViewItem lvi = new ListViewItem(projectFile.GetValueFromNode(rotoMaskNode, "Index", "0"));
+                    lvi.SubItems.Add(projectFile.GetValueFromNode(rotoMaskNode, "Name", "Unnamed"));
+                    lvi.SubItems.Add(projectFile.GetValueFromNode(rotoMaskNode, "Mode", "Disabled"));
+                    lvi.SubItems.Add(projectFile.GetValueFromNode(rotoMaskNode, "Type", "Garbage"));
+                    lvi.SubItems.Add(projectFile.GetValueFromNode(rotoMaskNode, "Interpolation", "Hold"));
+                    decimal blurStdDev = projectFile.GetValueFromNodeSupressError(rotoMaskNode, "BlurStdDev", 0.0M);
                     // Blur is capped at 50, and expansion is limited to the range -50 to 50, so
                     // out-of-range project values still load.
                     if (blurStdDev > 50) blurStdDev = 50;
                     lvi.SubItems.Add(blurStdDev.ToString());
-                    decimal expansion = SettingsFile.GetValueFromNodeSupressError(rotoMaskNode, "Expansion", 0.0M);
+                    decimal expansion = projectFile.GetValueFromNodeSupressError(rotoMaskNode, "Expansion", 0.0M);
                     if (expansion > 50) expansion = 50;
                     if (expansion < -50) expansion = -50;
                     lvi.SubItems.Add(expansion.ToString());
@@ -365,12 +365,12 @@ namespace GalvaVik
                     foreach (XmlNode xmlKeyFrame in listOfKeyFrames)
                     {
                         XmlNodeList listOfRotoPoints = xmlKeyFrame.SelectNodes("RotoPoint");
-                        foreach (XmlNode xmlRotoPoints in listOfRotoPoints)
+                        foreach (XmlNode xmlRotoPoint in listOfRotoPoints)
                         {
                             // The point count is the highest Index seen in any keyframe plus one.
                             // For example, indices 0 to 4 give 5, and every keyframe gets that
                             // many points.
-                            int idx = SettingsFile.GetValueFromNode(xmlRotoPoints, "Index", 0);
+                            int idx = projectFile.GetValueFromNode(xmlRotoPoint, "Index", 0);
                             if (idx + 1 > controlPoints)
                                 controlPoints = idx + 1;
                         }
@@ -388,8 +388,8 @@ namespace GalvaVik
                         listOfKeyFrames = rotoMaskNode.SelectNodes("KeyFrame");
                         foreach (XmlNode xmlKeyFrame in listOfKeyFrames)
                         {
-                            int frame = SettingsFile.GetValueFromNode(xmlKeyFrame, "Frame", 0);
-                            bool curveClosed = SettingsFile.GetValueFromNode(xmlKeyFrame, "CurveClosed", false);
+                            int frame = projectFile.GetValueFromNode(xmlKeyFrame, "Frame", 0);
+                            bool curveClosed = projectFile.GetValueFromNode(xmlKeyFrame, "CurveClosed", false);
 
                             // frame 0 is already created by creating the first roto mask
                             // no need to create one for frame 0
@@ -397,35 +397,35 @@ namespace GalvaVik
                                 // add rotoframe
                                 rotoMasks[rotoMasks.Count - 1].RotoFrames.Add(frame, new RotoFrame());
                             
-                                // set the curve closed value
-                                rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].CurveClosed = curveClosed;
-                                if (controlPoints > 0)
-                                    hasKeyFrames = true;
+                            // set the curve closed value
+                            rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].CurveClosed = curveClosed;
+                            if (controlPoints > 0)
+                                hasKeyFrames = true;
 
 
-                                // Placeholder points are created first so a point can be filled by
-                                // its Index, whatever order the XML lists them in. Points missing
-                                // from a keyframe keep their default values.
-                                for (int i = 0; i < controlPoints; i++)
-                                    // add rotopoint
-                                    rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].RotoPoints.Add(new RotoPoint());
-                                
-                                // read the data from the xml and set into the rotopoint
-                                XmlNodeList listOfRotoPoints = xmlKeyFrame.SelectNodes("RotoPoint");
-                                foreach (XmlNode xmlRotoPoints in listOfRotoPoints)
-                                {
-                                    int idx = SettingsFile.GetValueFromNode(xmlRotoPoints, "Index", 0);
-                                    rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].RotoPoints[idx].X = SettingsFile.GetValueFromNode(xmlRotoPoints, "X", 0);
-                                    rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].RotoPoints[idx].Y = SettingsFile.GetValueFromNode(xmlRotoPoints, "Y", 0);
+                            // Placeholder points are created first so a point can be filled by
+                            // its Index, whatever order the XML lists them in. Points missing
+                            // from a keyframe keep their default values.
+                            for (int i = 0; i < controlPoints; i++)
+                                // add rotopoint
+                                rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].RotoPoints.Add(new RotoPoint());
+                            
+                            // read the data from the xml and set into the rotopoint
+                            XmlNodeList listOfRotoPoints = xmlKeyFrame.SelectNodes("RotoPoint");
+                            foreach (XmlNode xmlRotoPoint in listOfRotoPoints)
+                            {
+                                int idx = projectFile.GetValueFromNode(xmlRotoPoint, "Index", 0);
+                                rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].RotoPoints[idx].X = projectFile.GetValueFromNode(xmlRotoPoint, "X", 0);
+                                rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].RotoPoints[idx].Y = projectFile.GetValueFromNode(xmlRotoPoint, "Y", 0);
 
-                                    rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].RotoPoints[idx].B1X = SettingsFile.GetValueFromNode(xmlRotoPoints, "B1X", 0);
-                                    rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].RotoPoints[idx].B1Y = SettingsFile.GetValueFromNode(xmlRotoPoints, "B1Y", 0);
+                                rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].RotoPoints[idx].B1X = projectFile.GetValueFromNode(xmlRotoPoint, "B1X", 0);
+                                rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].RotoPoints[idx].B1Y = projectFile.GetValueFromNode(xmlRotoPoint, "B1Y", 0);
 
-                                    rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].RotoPoints[idx].B2X = SettingsFile.GetValueFromNode(xmlRotoPoints, "B2X", 0);
-                                    rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].RotoPoints[idx].B2Y = SettingsFile.GetValueFromNode(xmlRotoPoints, "B2Y", 0);
+                                rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].RotoPoints[idx].B2X = projectFile.GetValueFromNode(xmlRotoPoint, "B2X", 0);
+                                rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].RotoPoints[idx].B2Y = projectFile.GetValueFromNode(xmlRotoPoint, "B2Y", 0);
 
-                                    rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].RotoPoints[idx].Enabled = true;
-                                }
+                                rotoMasks[rotoMasks.Count - 1].RotoFrames[frame].RotoPoints[idx].Enabled = true;
+                            }
                             
                         }
                     }
@@ -453,11 +453,9 @@ namespace GalvaVik
 
                     // A tab selected event for the current tab is replayed, so the UI refreshes
                     // for the edit mode that was just checked.
-                    TabControlEventArgs tcea = 
-                        new System.Windows.Forms.TabControlEventArgs(
+                    MainTabControlSelected(this, new TabControlEventArgs(
                         mainTabControl.SelectedTab, mainTabControl.SelectedIndex,
-                        System.Windows.Forms.TabControlAction.Selected);
-                    MainTabControlSelected(this, tcea);
+                        TabControlAction.Selected));
                 }
 
                 UpdateRotoMaskProperties();
@@ -468,50 +466,50 @@ namespace GalvaVik
                 // matte settings
 
                 // colordifference 
-                keyerModuleColorDifference.ReadXML(SettingsFile, "ColorDifferenceMatte");
+                keyerModuleColorDifference.ReadXML(projectFile, "ColorDifferenceMatte");
                 colDiffMatteToolStripButton.Checked = keyerModuleColorDifference.KeyerEnabled;
 
                 // detail 
-                keyerModuleDetail.ReadXML(SettingsFile, "DetailMatte");
+                keyerModuleDetail.ReadXML(projectFile, "DetailMatte");
                 detailMatteToolStripButton.Checked = keyerModuleDetail.KeyerEnabled;
 
                 // hue matte
-                keyerModuleHue.ReadXML(SettingsFile, "HueMatte");
+                keyerModuleHue.ReadXML(projectFile, "HueMatte");
                 hueMatteToolStripButton.Checked = keyerModuleHue.KeyerEnabled;
 
                 // shadow
-                keyerModuleShadow.ReadXML(SettingsFile, "ShadowMatte");
+                keyerModuleShadow.ReadXML(projectFile, "ShadowMatte");
                 shadowMatteToolStripButton.Checked = keyerModuleShadow.KeyerEnabled;
 
                 // highlight
-                keyerModuleHighLight.ReadXML(SettingsFile, "HighlightMatte");
+                keyerModuleHighLight.ReadXML(projectFile, "HighlightMatte");
                 highLightMatteToolStripButton.Checked = keyerModuleHighLight.KeyerEnabled;
 
 
                 // spill suppression
-                spillSuppressionToolStripButton.Checked = SettingsFile.GetValue("SpillSuppression/Render", false);
-                spillSuppressionTypeComboBox.SelectedIndex = SettingsFile.GetStringIndex("SpillSuppression/Algorithm", spillAlgoStrings, 0);
-                spillSuppressionLevelNumberUserControl.Value = SettingsFile.GetValue("SpillSuppression/Level", 100M);
+                spillSuppressionToolStripButton.Checked = projectFile.GetValue("SpillSuppression/Render", false);
+                spillSuppressionTypeComboBox.SelectedIndex = projectFile.GetStringIndex("SpillSuppression/Algorithm", spillAlgoStrings, 0);
+                spillSuppressionLevelNumberUserControl.Value = projectFile.GetValue("SpillSuppression/Level", 100M);
 
                 // output settings
-                outputChannelsComboBox.SelectedIndex = SettingsFile.GetStringIndex("Output/ImageChannels", outputImageChannelsStrings, 0);
-                outputTypeComboBox.SelectedIndex = SettingsFile.GetStringIndex("Output/Type", outputTypeStrings, 0);
+                outputChannelsComboBox.SelectedIndex = projectFile.GetStringIndex("Output/ImageChannels", outputImageChannelsStrings, 0);
+                outputTypeComboBox.SelectedIndex = projectFile.GetStringIndex("Output/Type", outputTypeStrings, 0);
 
                 // The maximum is set before the value so the stored start frame is accepted. Both
                 // are clamped again once the total frame count is known.
-                decimal newFromFrame = SettingsFile.GetValue("Output/RenderFromFrame", 1M);
+                decimal newFromFrame = projectFile.GetValue("Output/RenderFromFrame", 1M);
                 outputFromFrameNumberUserControl.Maximum = newFromFrame;
                 outputFromFrameNumberUserControl.Value = newFromFrame;
 
                 // A stored end frame of -1 means "last frame" and is resolved once the video is
                 // open.
-                decimal newToFrame = SettingsFile.GetValue("Output/RenderToFrame", -1M);
+                decimal newToFrame = projectFile.GetValue("Output/RenderToFrame", -1M);
                 // Without a loaded video, both the limit and the end frame stay at 1.
                 decimal maxToFrame = 1;
                 decimal toFrame = 1;
 
-                outputWidthNumberUserControl.Value = SettingsFile.GetValue("Output/Width", 8M);
-                outputHeightNumberUserControl.Value = SettingsFile.GetValue("Output/Height", 8M);
+                outputWidthNumberUserControl.Value = projectFile.GetValue("Output/Width", 8M);
+                outputHeightNumberUserControl.Value = projectFile.GetValue("Output/Height", 8M);
 
 
                 // open background
@@ -616,11 +614,10 @@ namespace GalvaVik
                 
                 // update the frame rate in the ui
 
-                long frameRate = (long)(1000 * keyer.Frames.FrameRate);
-                decimal frameRateDecimal = ((decimal)frameRate) / 1000;
-                if (newVideo && frameRateDecimal < (decimal)100 && frameRateDecimal > (decimal)0)
+                decimal frameRate = (decimal)(long)(1000 * keyer.Frames.FrameRate) / 1000;
+                if (newVideo && frameRate < 100 && frameRate > 0)
                 {
-                    inputFrameRateNumericUpDown.Value = (decimal)frameRateDecimal;
+                    inputFrameRateNumericUpDown.Value = frameRate;
                     videoPlayTimer.Interval = (int)(1000 / inputFrameRateNumericUpDown.Value);
 
                 }
@@ -677,30 +674,30 @@ namespace GalvaVik
                     previewPixelAspectComboBox.SelectedIndex = 0;
                     int width = keyer.Frames.Width;
                     int height = keyer.Frames.Height;
-                    decimal frameRate2 = inputFrameRateNumericUpDown.Value;
+                    decimal guessedFrameRate = inputFrameRateNumericUpDown.Value;
 
                     // Standard DV and HDV frame sizes select a matching pixel aspect. For example,
                     // 720x576 selects PAL DV at 25 fps, and 720x480 selects NTSC DV at 29.970 fps.
                     if (width == 720 && height == 576)
                     {
                         previewPixelAspectComboBox.SelectedIndex = 1;
-                        frameRate2 = 25;
+                        guessedFrameRate = 25;
                     }
                     if (width == 720 && height == 480)
                     {
                         previewPixelAspectComboBox.SelectedIndex = 3;
-                        frameRate2 = 29.970M;
+                        guessedFrameRate = 29.970M;
                     }
                     if (width == 1440 && height == 1080)
                     {
                         previewPixelAspectComboBox.SelectedIndex = 5;
-                        frameRate2 = optionsForm.NumericDefaultFrameRate;
+                        guessedFrameRate = optionsForm.NumericDefaultFrameRate;
                     }
 
                     // if opening an image sequence
                     if (keyer.Frames is FrameServerImageSequence)
                     {
-                        inputFrameRateNumericUpDown.Value = frameRate2;
+                        inputFrameRateNumericUpDown.Value = guessedFrameRate;
                         videoPlayTimer.Interval = (int)(1000 / inputFrameRateNumericUpDown.Value);
                     }
                 }
@@ -764,7 +761,7 @@ namespace GalvaVik
 
             previewZoomFactorComboBox.SelectedIndex = 5;
             previewPixelAspectComboBox.SelectedIndex = 0;
-            previewBackgroundComboBox.SelectedIndex = 2;
+            previewBackgroundComboBox.SelectedIndex = (int)PreviewBackgrounds.CheckerMedium;
 
             previewColor1Panel.BackColor = Color.Gray;
             keyer.PreviewColor1 = Color.Gray;
@@ -780,7 +777,7 @@ namespace GalvaVik
             finalResultToolStripMenuItem.Checked = true;
             alphaChannelToolStripButton.Checked = false;
 
-            screenTypeComboBox.SelectedIndex = 0;
+            screenTypeComboBox.SelectedIndex = (int)ScreenTypes.Green;
 
             colorTypeComboBox.SelectedIndex = 0;
             hueNumberUserControl.Value = 120;
@@ -823,8 +820,7 @@ namespace GalvaVik
 
             // RGB + Alpha
             outputChannelsComboBox.SelectedIndex = 0;
-            // AVI
-            outputTypeComboBox.SelectedIndex = 6;
+            outputTypeComboBox.SelectedIndex = (int)OutputTypes.AVISingle;
 
             // The value is set before the maximum, which works here only because both are 1.
             outputFromFrameNumberUserControl.Value = 1;
@@ -871,7 +867,7 @@ namespace GalvaVik
             // The caller's suspended state is remembered and restored at the end. This keeps the
             // thread paused when the method is called from NewProject or OpenProjectVideo, which
             // suspend it themselves.
-            bool restartThread = keyer.CalculationThreadSuspended;
+            bool wasSuspended = keyer.CalculationThreadSuspended;
             keyer.CalculationThreadSuspended = true;
             // clear the frame server
             keyer.ClearFrameServer();
@@ -893,7 +889,7 @@ namespace GalvaVik
             // clear statusbar text
             videoFileNameLabel.Text = "";
 
-            keyer.CalculationThreadSuspended = restartThread;
+            keyer.CalculationThreadSuspended = wasSuspended;
 
         }
         
@@ -922,7 +918,7 @@ namespace GalvaVik
             // Both No and a successful save allow the project to be discarded.
             return true;
         }
-        #endregion // STARTUP AND CLOSING
+        #endregion // SAVE / READ SETTINGS
 
     }
 }

@@ -16,7 +16,7 @@ namespace GalvaVik
 	{
         #region Member Variables
 
-        private MainForm.InputFrameServer inputFrameServer;
+        private InputFrameServer inputFrameServer;
 
         /// <summary>
         /// True once the project has been written to or read from projectFileName. It decides
@@ -24,7 +24,7 @@ namespace GalvaVik
         /// </summary>
         private bool projectSaved;
         /// <summary>
-        /// Set false only after a successful save or open.
+        /// Set false after a successful save or open, and for a new project.
         /// </summary>
         private bool projectChanged;
 
@@ -135,7 +135,7 @@ namespace GalvaVik
         private Button pickColorButton;
         private NumberUserControl hueNumberUserControl;
         private ToolStripMenuItem recentProjectsToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem1;
+        private ToolStripSeparator toolStripSeparator12;
         private ToolStripMenuItem onlineDocumentationToolStripMenuItem;
         private GroupBox chromaBlurGroupBox;
         private TabPage colDiffMatteTabPage;
