@@ -119,7 +119,7 @@ namespace GalvaVik
 			float total = 0.0f;
 
 			// Compute the required width for the kernel based on the standard deviation
-			int width = 0;
+			int kernelWidth = 0;
 			float val;
 			for (int i=-60; i<=60; ++i)
 			{
@@ -127,7 +127,7 @@ namespace GalvaVik
 				if (val < 0.004f)  // significant contribution?
 					val = 0.0f;
 				else
-					++width;
+					++kernelWidth;
 
 				total += val;  // track for following normalization
 			}
@@ -135,16 +135,16 @@ namespace GalvaVik
 			// Renormalize to ensure the kernel adds up to 1.0
 			float normCorrection = 0.999f / total;
 			
-			float[] kernel = new float[width];
+			float[] kernel = new float[kernelWidth];
 			// Store the kernel, correcting for normalization
-			for (int i=-(width/2); i<=(width/2); ++i)
+			for (int i=-(kernelWidth/2); i<=(kernelWidth/2); ++i)
 			{
 				float temp = (float)GaussianDistribution(i, stdDev);
 				if (temp < 0.004f)  // significant contribution?
 					temp = 0.0f;
 
 				temp *= normCorrection;
-				kernel[i+(width/2)] = temp;
+				kernel[i+(kernelWidth/2)] = temp;
 			}
 			return kernel;
 		}
@@ -170,14 +170,14 @@ namespace GalvaVik
 				for (j=x1;j<x1+halfWidth;j++)
 				{
 					float val = 0.0f;
-					for (int y=-halfWidth;y<=halfWidth;y++)
+					for (int dx=-halfWidth;dx<=halfWidth;dx++)
 					{
 						// Near the region edges, samples that fall outside are replaced by the
 						// centre pixel, so edge pixels are not darkened by missing data.
-						if (j+y >= x1 && j+y <= x2)
-							val += matte[iWidth+j+y]*kernel[y+halfWidth];
+						if (j+dx >= x1 && j+dx <= x2)
+							val += matte[iWidth+j+dx]*kernel[dx+halfWidth];
 						else
-							val += matte[iWidth+j]*kernel[y+halfWidth];
+							val += matte[iWidth+j]*kernel[dx+halfWidth];
 					}
 					// Truncation toward zero; the 0.999 normalisation keeps the sum of a full 255
 					// neighbourhood within byte range.
@@ -187,21 +187,21 @@ namespace GalvaVik
 				for (j=x1+halfWidth;j<x2-halfWidth;j++)
 				{
 					float val = 0.0f;
-					for (int y=-halfWidth;y<=halfWidth;y++)
+					for (int dx=-halfWidth;dx<=halfWidth;dx++)
 					{
-						val += matte[iWidth+j+y]*kernel[y+halfWidth];
+						val += matte[iWidth+j+dx]*kernel[dx+halfWidth];
 					}
 					tempMatte[iWidth+j] = (byte)val;
 				}
 				for (j=x2-halfWidth;j<=x2;j++)
 				{
 					float val = 0.0f;
-					for (int y=-halfWidth;y<=halfWidth;y++)
+					for (int dx=-halfWidth;dx<=halfWidth;dx++)
 					{
-						if (j+y >= x1 && j+y <= x2)
-							val += matte[iWidth+j+y]*kernel[y+halfWidth];
+						if (j+dx >= x1 && j+dx <= x2)
+							val += matte[iWidth+j+dx]*kernel[dx+halfWidth];
 						else
-							val += matte[iWidth+j]*kernel[y+halfWidth];
+							val += matte[iWidth+j]*kernel[dx+halfWidth];
 					}
 					tempMatte[iWidth+j] = (byte)val;
 				}
@@ -216,12 +216,12 @@ namespace GalvaVik
 				for (j=x1;j<=x2;j++)
 				{
 					float val = 0.0f;
-					for (int x=-halfWidth;x<=halfWidth;x++)
+					for (int dy=-halfWidth;dy<=halfWidth;dy++)
 					{
-						if (i+x >= y1 && i+x <= y2)
-							val += tempMatte[iWidth+(x*width)+j]*kernel[x+halfWidth];
+						if (i+dy >= y1 && i+dy <= y2)
+							val += tempMatte[iWidth+(dy*width)+j]*kernel[dy+halfWidth];
 						else
-							val += tempMatte[iWidth+j]*kernel[x+halfWidth];
+							val += tempMatte[iWidth+j]*kernel[dy+halfWidth];
 					}
 					matte[iWidth+j] = (byte)val;
 				}
@@ -234,9 +234,9 @@ namespace GalvaVik
 				for (j=x1;j<=x2;j++)
 				{
 					float val = 0.0f;
-					for (int x=-halfWidth;x<=halfWidth;x++)
+					for (int dy=-halfWidth;dy<=halfWidth;dy++)
 					{
-						val += tempMatte[iWidth+(x*width)+j]*kernel[x+halfWidth];
+						val += tempMatte[iWidth+(dy*width)+j]*kernel[dy+halfWidth];
 					}
 					matte[iWidth+j] = (byte)val;
 				}
@@ -248,12 +248,12 @@ namespace GalvaVik
 				for (j=x1;j<=x2;j++)
 				{
 					float val = 0.0f;
-					for (int x=-halfWidth;x<=halfWidth;x++)
+					for (int dy=-halfWidth;dy<=halfWidth;dy++)
 					{
-						if (i+x >= y1 && i+x <= y2)
-							val += tempMatte[iWidth+(x*width)+j]*kernel[x+halfWidth];
+						if (i+dy >= y1 && i+dy <= y2)
+							val += tempMatte[iWidth+(dy*width)+j]*kernel[dy+halfWidth];
 						else
-							val += tempMatte[iWidth+j]*kernel[x+halfWidth];
+							val += tempMatte[iWidth+j]*kernel[dy+halfWidth];
 					}
 					matte[iWidth+j] = (byte)val;
 				}
@@ -264,13 +264,13 @@ namespace GalvaVik
 
 		
 		/// <summary>
-		/// Exponential smoothing run forward then backward along each row, then each column; stdDev
-		/// is used directly as the smoothing weight, so values between 0 and 1 are expected.
+		/// Exponential smoothing run forward then backward along each row, then each column; the
+		/// weight is the smoothing factor, between 0 and 1.
 		/// </summary>
-		public void RecursiveBlur(double stdDev, int iterations)
+		public void RecursiveBlur(double weight, int iterations)
 		{
 			// Function adapted from G'MIC library
-			float a = (float)stdDev;
+			float a = (float)weight;
 			int x1, y1, x2, y2;
 			// No padding: the blur stays inside the bounding box of non-zero pixels and cannot
 			// grow the mask.
@@ -279,24 +279,24 @@ namespace GalvaVik
 			for (int k=0;k<iterations;k++)
 			{
 				float val = 0.0f;
-				int wide = y1*width;
+				int rowStart = y1*width;
 				for (int y=y1;y<=y2;y++)
 				{
-					val = matte[wide+x1];
+					val = matte[rowStart+x1];
 					for (int x=x1;x<=x2;x++)
 					{
 						// Each pixel moves a fraction a toward the running value; with a = 0.5, a
 						// 200 step after 0 becomes 100, then 150.
-						val += a*(matte[wide+x] - val);
-						matte[wide+x] = (byte)val;
+						val += a*(matte[rowStart+x] - val);
+						matte[rowStart+x] = (byte)val;
 					}
-					val = matte[wide+x2];
+					val = matte[rowStart+x2];
 					for (int x=x2;x>=x1;x--)
 					{
-						val += a*(matte[wide+x] - val);
-						matte[wide+x] = (byte)val;
+						val += a*(matte[rowStart+x] - val);
+						matte[rowStart+x] = (byte)val;
 					}
-					wide+=width;
+					rowStart+=width;
 				}
 				
 				for (int x=x1;x<=x2;x++)

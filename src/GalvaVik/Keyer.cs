@@ -140,7 +140,7 @@ namespace GalvaVik
             CalcTypes task = CalcTypes.DiffSubtract;
             if (sender == keyerDetail)
             {
-                switch ((ModuleIFParameters)e.RenderType)
+                switch ((ModuleIFParameters)e.Parameter)
                 {
                     case ModuleIFParameters.GreenThreshold: task = CalcTypes.GreenSubtract; break;
                     case ModuleIFParameters.BlueThreshold: task = CalcTypes.BlueSubtract; break;
@@ -154,7 +154,7 @@ namespace GalvaVik
             else if (sender == keyerHighLight)
                 task = CalcTypes.HighLightAdjust;
 
-            Request(task, frames.CurrentFrame, e.RenderType);
+            Request(task, frames.CurrentFrame, e.Parameter);
         }
 
         #endregion
@@ -242,12 +242,12 @@ namespace GalvaVik
 
         public void StartTask(CalcTypes task, int frame)
         {
-            Request(task, frame, 0);
+            Request(task, frame, (int)ModuleIFParameters.Null);
         }
 
         public void ShowFrame(int frame)
         {
-            Request(CalcTypes.LoadAndRender, frame, 0);
+            Request(CalcTypes.LoadAndRender, frame, (int)ModuleIFParameters.Null);
         }
 
         /// <summary>
@@ -266,7 +266,7 @@ namespace GalvaVik
         private void RequestRender()
         {
             if (frames.VideoLoaded)
-                Request(CalcTypes.Render, frames.CurrentFrame, 0);
+                Request(CalcTypes.Render, frames.CurrentFrame, (int)ModuleIFParameters.Null);
         }
 
         // A newer request replaces one still waiting

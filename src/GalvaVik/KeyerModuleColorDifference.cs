@@ -89,8 +89,8 @@ namespace GalvaVik
 
 		#region Events delegates
 
-		private Keyer.CalculationEventHandler draw;
-		private Keyer.CalculationEventHandler adjustment;
+		private Keyer.CalculationEventHandler calculationRequested;
+		private Keyer.CalculationEventHandler adjustmentCalculationRequested;
 
 		#endregion
 
@@ -232,11 +232,11 @@ namespace GalvaVik
 		{
 			add
 			{
-				draw+= value;
+				calculationRequested+= value;
 			}
 			remove
 			{
-				draw-= value;
+				calculationRequested-= value;
 			}
 		}
 
@@ -246,11 +246,11 @@ namespace GalvaVik
 		{
 			add
 			{
-				adjustment+= value;
+				adjustmentCalculationRequested+= value;
 			}
 			remove
 			{
-				adjustment-= value;
+				adjustmentCalculationRequested-= value;
 			}
 		}
 
@@ -343,12 +343,12 @@ namespace GalvaVik
 			// A nonzero ErodePixels overrides Expansion and is stored negated. For example,
 			// ErodePixels 2 gives an expansion of -2. Expansion is read only when ErodePixels is 0
 			// or absent.
-			decimal erodePixels= -doc.GetValue(node + "/ErodePixels", 0M);
-			if(erodePixels == 0M)
+			decimal expansion= -doc.GetValue(node + "/ErodePixels", 0M);
+			if(expansion == 0M)
 			{
-				erodePixels= doc.GetValue(node + "/Expansion", 0M);
+				expansion= doc.GetValue(node + "/Expansion", 0M);
 			}
-			expansionNumberUserControl.Value= erodePixels;
+			expansionNumberUserControl.Value= expansion;
 		}
 
 		#endregion
@@ -367,9 +367,9 @@ namespace GalvaVik
 			calcAlgo= algorithmComboBox.SelectedIndex;
 			calcScreenType= screenType;
 
-			if(adjustment != null)
+			if(adjustmentCalculationRequested != null)
 			{
-				adjustment(this, new KeyerModuleEventArgs(0));
+				adjustmentCalculationRequested(this, new KeyerModuleEventArgs((int)ModuleIFParameters.Null));
 			}
 		}
 
@@ -387,9 +387,9 @@ namespace GalvaVik
 		{
 			PrepareForCalculation();
 
-			if(draw != null)
+			if(calculationRequested != null)
 			{
-				draw(this, new KeyerModuleEventArgs(0));
+				calculationRequested(this, new KeyerModuleEventArgs((int)ModuleIFParameters.Null));
 			}
 		}
 
@@ -404,7 +404,7 @@ namespace GalvaVik
 			{
 				case 0:		// Largest
 				{
-					// Example: g=200, r=50, b=80 gives 200 - 80 = 120. Results below zero are
+					// Example: r=200, g=50, b=80 gives 200 - 80 = 120. Results below zero are
 					// clamped to 0.
 					result= r - Math.Max(g,b);
 					if(result < 0) result= 0;
@@ -528,13 +528,13 @@ namespace GalvaVik
 				// gives thr 235, and minDif 100 then gives val 135.
 				int thr= (255 - threshold);
 				float hueOffset= 0;
-				bool HSL= false;
+				bool hueOffsetPresent= false;
 				// A negative hue turns off the custom-screen path. Otherwise the chosen hue is
 				// rotated to 120, where the green difference applies whatever the screen type. For
 				// example, hue 240 gives an offset of -120.
 				if(hue >= 0)
 				{
-					HSL= true;
+					hueOffsetPresent= true;
 					hueOffset= 120 - hue;
 				}
 
@@ -563,7 +563,7 @@ namespace GalvaVik
 							continue;
 						}
 
-						if(HSL)
+						if(hueOffsetPresent)
 						{
 							// Pixel bytes are stored B, G, R.
 							r= *(iPt+2);
@@ -652,10 +652,10 @@ namespace GalvaVik
 			}
 
 			float hueOffset= 0;
-			bool HSL= false;
+			bool hueOffsetPresent= false;
 			if(hue >= 0)
 			{
-				HSL= true;
+				hueOffsetPresent= true;
 				hueOffset= 120 - hue;
 			}
 
@@ -686,7 +686,7 @@ namespace GalvaVik
 						{
 							int minDif= 0;
 
-							if(HSL)
+							if(hueOffsetPresent)
 							{
 								int r= *(iPt+2);
 								int g= *(iPt+1);

@@ -205,9 +205,9 @@ namespace GalvaVik {
 			// Older files store ErodePixels, which is negated into an expansion. Example:
 			// ErodePixels 2 becomes expansion -2. An erode of 0 cannot be told apart from a
 			// missing element, so it falls back to Expansion.
-			decimal erode = -doc.GetValue( node + "/ErodePixels", 0.0M ); // This is for backward compatibility
-			if( erode == 0 ) erode = doc.GetValue( node + "/Expansion", 0.0M ); 
-			expansionNumberUserControl.Value      = erode; 
+			decimal expansion = -doc.GetValue( node + "/ErodePixels", 0.0M ); // This is for backward compatibility
+			if( expansion == 0 ) expansion = doc.GetValue( node + "/Expansion", 0.0M ); 
+			expansionNumberUserControl.Value      = expansion; 
 		}
 
 		/// <summary>
@@ -220,10 +220,9 @@ namespace GalvaVik {
 			this.calcBlueThreshold  = (int)blueThresholdNumberUserControl.Value;
 			this.calcScreenType     = this.screenType;
 			ModuleIFParameters p = ModuleIFParameters.RedThreshold;
-			if( sender == (object)greenThresholdNumberUserControl ) p = ModuleIFParameters.GreenThreshold;
-			else if( sender == (object)blueThresholdNumberUserControl ) p = ModuleIFParameters.BlueThreshold;
-			KeyerModuleEventArgs k = new KeyerModuleEventArgs( (int)p );
-			if( this.AdjustmentCalculationRequested != null ) this.AdjustmentCalculationRequested( this, k );
+			if( sender == greenThresholdNumberUserControl ) p = ModuleIFParameters.GreenThreshold;
+			else if( sender == blueThresholdNumberUserControl ) p = ModuleIFParameters.BlueThreshold;
+			if( this.AdjustmentCalculationRequested != null ) this.AdjustmentCalculationRequested( this, new KeyerModuleEventArgs( (int)p ) );
 		}
 		/// <summary>
 		/// Snapshots the control values into the calc fields. CalculateMatte and
@@ -266,9 +265,9 @@ namespace GalvaVik {
 						// A garbage matte value of 0 excludes the pixel unless the additive matte
 						// is non-zero there.
 						if( garbageMatte != null && garbageMatte.matte[j * width + i] == 0 ){
-							if( additiveMatte == null || additiveMatte.matte[j * width + i] == 0 ){ // Matte as black
-								pixel[2] = (byte)255;
-								pixel[1] = (byte)(pixel[0] = 0);
+							if( additiveMatte == null || additiveMatte.matte[j * width + i] == 0 ){ // Matted out: marked in the channel's own colour
+								pixel[2] = 255;
+								pixel[1] = pixel[0] = 0;
 								continue;
 							}
 						}
@@ -299,7 +298,7 @@ namespace GalvaVik {
 						// remaining level. Example: value 180 with threshold 30 gives grey 150.
 						if( pixelValue <= 0 ){
 							pixelValue = 0;
-							pixel[2] = (byte)255; // Make pixel white so that it is not included to the matte				
+							pixel[2] = 255; // Marked in the channel's own colour: not included in the matte				
 						} 
 						else pixel[2] = (byte)(pixelValue); // Set new threshold level.
 						pixel[1] = pixel[0] = (byte)(pixelValue); // Refresh part of the screan that was darkened.
@@ -324,9 +323,9 @@ namespace GalvaVik {
 						byte* pixel = bitmap[i,j]; // pixel[0]=blue, pixel[1]=green, pixel[2]=red
 						int pixelValue;
 						if( garbageMatte != null && garbageMatte.matte[j * width + i] == 0 ){
-							if( additiveMatte == null || additiveMatte.matte[j * width + i] == 0 ){ // Matte as black
-								pixel[1] = (byte)255;
-								pixel[0] = pixel[2] = (byte)0;
+							if( additiveMatte == null || additiveMatte.matte[j * width + i] == 0 ){ // Matted out: marked in the channel's own colour
+								pixel[1] = 255;
+								pixel[0] = pixel[2] = 0;
 								continue;
 							}
 						}
@@ -349,7 +348,7 @@ namespace GalvaVik {
 						if( additiveMatte != null && additiveMatte.matte[j*width+i] >= 0.99F ) pixelValue += greenThreshold;
 						if( pixelValue <= 0 ){
 							pixelValue = 0;
-							pixel[1] = (byte)255; // Make pixel white so that it is not included to the matte				
+							pixel[1] = 255; // Marked in the channel's own colour: not included in the matte				
 						} 
 						else pixel[1] = (byte)(pixelValue); // Set new threshold level.						
 						pixel[2] = pixel[0] = (byte)(pixelValue); // Refresh part of the screan that was darkened.
@@ -374,9 +373,9 @@ namespace GalvaVik {
 						int pixelValue = pixel[0];
 						int r, g, b;
 						if( garbageMatte != null && garbageMatte.matte[j * width + i] == 0 ){
-							if( additiveMatte == null || additiveMatte.matte[j * width + i] == 0 ){ // Matte as black
-								pixel[0] = (byte)255;
-								pixel[1] = pixel[2] = (byte)0;
+							if( additiveMatte == null || additiveMatte.matte[j * width + i] == 0 ){ // Matted out: marked in the channel's own colour
+								pixel[0] = 255;
+								pixel[1] = pixel[2] = 0;
 								continue;
 							}
 						}
@@ -398,7 +397,7 @@ namespace GalvaVik {
 						if( additiveMatte != null && additiveMatte.matte[j*width+i] >= 0.99F ) pixelValue += blueThreshold;
 						if( pixelValue <= 0 ){
 							pixelValue = 0;
-							pixel[0] = (byte)255; // Make pixel white so that it is not included to the matte				
+							pixel[0] = 255; // Marked in the channel's own colour: not included in the matte				
 						} 
 						else pixel[0] = (byte)(pixelValue); // Set new threshold level.						
 						pixel[1] = pixel[2] = (byte)(pixelValue); // Refresh part of the screan that was darkened.
@@ -424,9 +423,9 @@ namespace GalvaVik {
 				int height = bitmap.Height;
 				int width  = bitmap.Width;
 				// Color difference calculation
-				float redTh   =  (float)redThreshold;
-				float greenTh =  (float)greenThreshold;
-				float blueTh  =  (float)blueThreshold;
+				float redTh   =  redThreshold;
+				float greenTh =  greenThreshold;
+				float blueTh  =  blueThreshold;
 				int   index = 0;
 				byte* ptr = bitmap.Begin;
 				for( int j = 0; j < height; j++ ){
@@ -445,19 +444,19 @@ namespace GalvaVik {
 								if( h < 0 ) h += 360;
 								if( h > 360 ) h -= 360;
 								Conversions.HslToRgb( h, s, l, out r, out g, out b );
-								green = (float)(255 - g) - greenTh;
-								blue  = (float)(b) - blueTh;
-								red   = (float)(r) - redTh;
+								green = 255 - g - greenTh;
+								blue  = b - blueTh;
+								red   = r - redTh;
 							} else {
 								switch( sType ){
 								// Only the channel matching the screen colour is inverted. Black
 								// and White screens invert none. Any other screen type gives zero
 								// difference and therefore a zero matte.
-								case ScreenTypes.Green:				green = (float)( 255 - *( ptr + 1 ) ) - greenTh;	blue  = (float)( *( ptr + 0 ) ) - blueTh;		red   = (float)( *( ptr + 2 ) ) - redTh;			break;
-								case ScreenTypes.Blue:				green = (float)( *( ptr + 1 ) ) - greenTh;		blue  = (float)( 255 - *( ptr + 0 ) ) - blueTh;	red   = (float)( *( ptr + 2 ) ) - redTh;			break;
-								case ScreenTypes.Red:				green = (float)( *( ptr + 1 ) ) - greenTh;		blue  = (float)( *( ptr + 0 ) ) - blueTh;		red   = (float)( 255 - *( ptr + 2 ) ) - redTh;		break;
+								case ScreenTypes.Green:				green = 255 - *( ptr + 1 ) - greenTh;	blue  = *( ptr + 0 ) - blueTh;		red   = *( ptr + 2 ) - redTh;			break;
+								case ScreenTypes.Blue:				green = *( ptr + 1 ) - greenTh;		blue  = 255 - *( ptr + 0 ) - blueTh;	red   = *( ptr + 2 ) - redTh;			break;
+								case ScreenTypes.Red:				green = *( ptr + 1 ) - greenTh;		blue  = *( ptr + 0 ) - blueTh;		red   = 255 - *( ptr + 2 ) - redTh;		break;
 								case ScreenTypes.Black: case ScreenTypes.White:
-																	green = (float)( *( ptr + 1 ) ) - greenTh;		blue  = (float)( *( ptr + 0 ) ) - blueTh;		red   = (float)( *( ptr + 2 ) ) - redTh;			break;
+																	green = *( ptr + 1 ) - greenTh;		blue  = *( ptr + 0 ) - blueTh;		red   = *( ptr + 2 ) - redTh;			break;
 								default:							green = 0;		blue  = 0;		red   = 0;			break;
 								}
 							}

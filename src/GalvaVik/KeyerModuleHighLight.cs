@@ -26,11 +26,11 @@ namespace GalvaVik
 		IKeyerModuleInterface[] externalMattes = new IKeyerModuleInterface[10];
 		ScreenTypes screenType;
 		float hue;
-		float[] emptyHue;  // used for color difference keyer
+		float[] emptyHue;  // used for difference keying
 		float saturation;
-		float[] emptySaturation;  // used for color difference keyer
+		float[] emptySaturation;  // used for difference keying
 		float lightness;
-		float[] emptyLightness;  // used for color difference keyer
+		float[] emptyLightness;  // used for difference keying
 
 		#endregion
 	
@@ -158,7 +158,7 @@ namespace GalvaVik
 		{
 			keyerEnabled = false;
 			thresholdNumberUserControl.Value = 0;
-			opacityNumberUserControl.Value = +1;
+			opacityNumberUserControl.Value = 1;
 			blurNumberUserControl.Value = 0.20M;
 			expansionNumberUserControl.Value = 0;
 		}
@@ -195,12 +195,12 @@ namespace GalvaVik
 			blurNumberUserControl.Value = doc.GetValue(node + "/BlurStdDev", 0.20M);
 			// An ErodePixels entry is read as a negative expansion; Expansion is only read when
 			// that gives zero.
-			decimal value = -doc.GetValue(node + "/ErodePixels", 0M);
-			if (value == 0.0M)
+			decimal expansion = -doc.GetValue(node + "/ErodePixels", 0M);
+			if (expansion == 0.0M)
 			{
-				value = doc.GetValue(node + "/Expansion", 0.0M);
+				expansion = doc.GetValue(node + "/Expansion", 0.0M);
 			}
-			expansionNumberUserControl.Value = value;
+			expansionNumberUserControl.Value = expansion;
 		}
 
 		#endregion
@@ -212,7 +212,7 @@ namespace GalvaVik
 			calcThreshold = (float)thresholdNumberUserControl.Value;
 			calcLight = lightness;
 			if (AdjustmentCalculationRequested != null)
-				AdjustmentCalculationRequested(this, new KeyerModuleEventArgs(0));
+				AdjustmentCalculationRequested(this, new KeyerModuleEventArgs((int)ModuleIFParameters.Null));
 		}
 
 		/// <summary>
@@ -231,7 +231,7 @@ namespace GalvaVik
 		{
 			PrepareForCalculation();
 			if (CalculationRequested != null)
-				CalculationRequested(this, new KeyerModuleEventArgs(0));
+				CalculationRequested(this, new KeyerModuleEventArgs((int)ModuleIFParameters.Null));
 		}
 
 		/// <summary>
@@ -244,7 +244,7 @@ namespace GalvaVik
 			{
 				int height = raw.Height;
 				int width = raw.Width;
-				int temp1 = 0;
+				int rowStart = 0;
 
 				byte* p = raw.Begin;
 
@@ -265,13 +265,13 @@ namespace GalvaVik
 						}
 
 						// Pixels are stored blue first, so the bytes are passed in reverse order.
-						float lightness = Conversions.RgbToL(p[2], p[1], p[0]);
-						float newLightness = lightness - light;
+						float pixelLightness = Conversions.RgbToL(p[2], p[1], p[0]);
+						float newLightness = pixelLightness - light;
 						if (differenceKeyingEnabled)
 						{
 							// The per-pixel reference frame replaces the global lightness offset;
 							// emptyLightness must hold at least width * height values.
-							newLightness = lightness - emptyLightness[temp1 + w];
+							newLightness = pixelLightness - emptyLightness[rowStart + w];
 						}
 
 						if (newLightness < 0.0F)
@@ -307,31 +307,31 @@ namespace GalvaVik
 
 					// Skips the padding at the end of each row.
 					p += raw.Offset;
-					temp1 += width;
+					rowStart += width;
 				}
 			}
 		}
 
-		private unsafe void CalculateHighLightMatte(Bitmap bmp, float threshold, float factor, float blur, float expansion, float light)
+		private unsafe void CalculateHighLightMatte(Bitmap bmp, float threshold, float opacity, float blur, float expansion, float light)
 		{
-			float denominator;
+			float gain;
 
 			// An opacity of 1 would divide by zero, so a large gain stands in: any x above about
 			// 0.001 then saturates to 1. For opacity 0.5 the gain is 2, so x = 0.3 gives 0.6.
-			if (1.0F - factor == 0.0F)
+			if (1.0F - opacity == 0.0F)
 			{
-				denominator = 1001.0F;
+				gain = 1001.0F;
 			}
 			else
 			{
-				denominator = 1.0F / (1.0F - factor);
+				gain = 1.0F / (1.0F - opacity);
 			}
 
 			using (RawBitmapRgb24 raw = new RawBitmapRgb24(bmp))
 			{
 				int height = raw.Height;
 				int width = raw.Width;
-				int temp1 = 0;
+				int rowStart = 0;
 
 				byte* p = raw.Begin;
 
@@ -344,11 +344,11 @@ namespace GalvaVik
 							|| garbageMatte.matte[h * width + w] != 0.0F
 							|| additiveMatte != null && additiveMatte.matte[h * width + w] != 0.0F)
 						{
-							float lightness = Conversions.RgbToL(p[2], p[1], p[0]);
-							float newLightness = lightness - light;
+							float pixelLightness = Conversions.RgbToL(p[2], p[1], p[0]);
+							float newLightness = pixelLightness - light;
 							if (differenceKeyingEnabled)
 							{
-								newLightness = lightness - emptyLightness[temp1 + w];
+								newLightness = pixelLightness - emptyLightness[rowStart + w];
 							}
 							if (newLightness < 0.0F)
 							{
@@ -362,22 +362,22 @@ namespace GalvaVik
 							else if (x > 1.0F)
 								x = 1.0F;
 
-							float matteVal = x * denominator; // 'x' will never be Infinity or NaN
+							float matteVal = x * gain; // 'x' will never be Infinity or NaN
 							if (matteVal > 1.0F)
 								matteVal = 1.0F;
 
-							matte.matte[temp1 + w] = matteVal;
+							matte.matte[rowStart + w] = matteVal;
 						}
 						else
 						{
-							matte.matte[temp1 + w] = 0.0F;
+							matte.matte[rowStart + w] = 0.0F;
 						}
 
 						p += 3;
 					}
 
 					p += raw.Offset;
-					temp1 += width;
+					rowStart += width;
 				}
 			}
 

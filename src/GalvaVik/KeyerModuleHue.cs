@@ -253,11 +253,11 @@ namespace GalvaVik
 			blurNumberUserControl.Value = doc.GetValue( node + "/BlurStdDev", 0.2m );
 			// A nonzero ErodePixels takes precedence and is read as negative expansion, so 2
 			// becomes -2. SaveXML writes only Expansion.
-			decimal tmp = -doc.GetValue( node + "/ErodePixels", 0m );
-			if ( tmp == 0 ) {
-				tmp = doc.GetValue( node + "/Expansion", 0m );
+			decimal expansion = -doc.GetValue( node + "/ErodePixels", 0m );
+			if ( expansion == 0 ) {
+				expansion = doc.GetValue( node + "/Expansion", 0m );
 			}
-			expansionNumberUserControl.Value = tmp;
+			expansionNumberUserControl.Value = expansion;
 		}
 				
 		private void RequestAdjustmentCalculation(object sender, EventArgs e) {
@@ -266,7 +266,7 @@ namespace GalvaVik
 			calcHueWidth = (float)hueWidthNumberUserControl.Value;
 
 			if (AdjustmentCalculationRequested != null) {
-				AdjustmentCalculationRequested(this, new KeyerModuleEventArgs(0));
+				AdjustmentCalculationRequested(this, new KeyerModuleEventArgs((int)ModuleIFParameters.Null));
 			}
 		}
 
@@ -289,7 +289,7 @@ namespace GalvaVik
 			PrepareForCalculation();
 
 			if (CalculationRequested != null) {
-				CalculationRequested(this, new KeyerModuleEventArgs(0));
+				CalculationRequested(this, new KeyerModuleEventArgs((int)ModuleIFParameters.Null));
 			}
 		}
 
@@ -308,7 +308,7 @@ namespace GalvaVik
 				width = bitmap.Width;
 
 				int index = 0;
-				float hueLo = hueWidth * 0.5f;
+				float halfHueWidth = hueWidth * 0.5f;
 
 				unsafe {
 					byte *scanPtr = bitmap.Begin;
@@ -342,8 +342,8 @@ namespace GalvaVik
 								selectHue = emptyHue[ index + x ];
 							}
 
-							float minHue = selectHue - hueLo;
-							float maxHue = selectHue + hueLo;
+							float minHue = selectHue - halfHueWidth;
+							float maxHue = selectHue + halfHueWidth;
 
 							// The three tests let the window wrap around 0/360. For example, hue
 							// 350 with width 40 gives 330..370, so H=5 matches through H+360=365.
@@ -388,17 +388,17 @@ namespace GalvaVik
 		/// The hue distance is shaped by the edge threshold, then low saturation is added, then
 		/// expansion and blur are applied.
 		/// </summary>
-		private void CalculateHueMatte( Bitmap bmp, float hueWidth, float factor, float satThreshold, float satFactor, float blur, float expansion, float pHue, float pSaturation ) {
+		private void CalculateHueMatte( Bitmap bmp, float hueWidth, float edgeThreshold, float satThreshold, float satOpacity, float blur, float expansion, float pHue, float pSaturation ) {
 			// Edge threshold 1 gives threshold 0 and thresCorNum 1. Edge threshold 0.5 gives
 			// 0.4995 and about 1.998. Edge threshold 0 gives 0.999 and 1000.
-			float threshold = 0.999f - factor * 0.999f;
+			float threshold = 0.999f - edgeThreshold * 0.999f;
 			float thresCorNum = 1/(1 - threshold);
 			float thresCorSat;
 			// Avoids dividing by zero at opacity 1. Opacity 0.5 gives a factor of 2.
-			if ((1 - satFactor) == 0) {
+			if ((1 - satOpacity) == 0) {
 				thresCorSat = 1001.0f; // really high! :o
 			} else {
-				thresCorSat = 1/(1 - satFactor);
+				thresCorSat = 1/(1 - satOpacity);
 			}
 
 			using (RawBitmapRgb24 bitmap = new RawBitmapRgb24(bmp)) {
@@ -411,7 +411,7 @@ namespace GalvaVik
 
 				int index = 0;
 
-				float hueLo = hueWidth * 0.5f;
+				float halfHueWidth = hueWidth * 0.5f;
 
 				float matteValue, hueDiff, corHueDiff, satDiff;
 
@@ -432,21 +432,21 @@ namespace GalvaVik
 									selectHue = emptyHue[ index + x ];
 								}
 
-								float minHue = selectHue - hueLo;
-								float maxHue = selectHue + hueLo;
+								float minHue = selectHue - halfHueWidth;
+								float maxHue = selectHue + halfHueWidth;
 
 								if ((H > minHue) && (H < maxHue)) {
 									// Distance from the selected hue as a fraction of the
 									// half-width, so the window edge gives 1.
-									hueDiff = (float)(Math.Abs((selectHue - H) / hueLo));
+									hueDiff = Math.Abs((selectHue - H) / halfHueWidth);
 									hueDiff = Math.Min( hueDiff, 1 );
 									hueDiff = Math.Max( hueDiff, 0 );
 								} else if ((H-360.0f > minHue) && (H-360.0f < maxHue)) {
-									hueDiff = (float)(Math.Abs((selectHue - (H - 360.0f))/hueLo));
+									hueDiff = Math.Abs((selectHue - (H - 360.0f))/halfHueWidth);
 									hueDiff = Math.Min( hueDiff, 1 );
 									hueDiff = Math.Max( hueDiff, 0 );
 								} else if ((H+360.0f > minHue) && (H+360.0f < maxHue)) {
-									hueDiff = (float)(Math.Abs((selectHue - (H + 360.0f))/hueLo));
+									hueDiff = Math.Abs((selectHue - (H + 360.0f))/halfHueWidth);
 									hueDiff = Math.Min( hueDiff, 1 );
 									hueDiff = Math.Max( hueDiff, 0 );
 								} else {

@@ -138,7 +138,7 @@ namespace GalvaVik
 			keyerEnabled = false;
 			thresholdNumberUserControl.Value = 0;
 			opacityNumberUserControl.Value = 1;
-			blurNumberUserControl.Value = (decimal)0.2;
+			blurNumberUserControl.Value = 0.2M;
 			expansionNumberUserControl.Value = 0;
 		}
 
@@ -163,19 +163,19 @@ namespace GalvaVik
 		{
 			KeyerEnabled = doc.GetValue(node + "/Render", false);
 			
-			thresholdNumberUserControl.Value = doc.GetValue(node + "/Threshold", (decimal)0.0);
+			thresholdNumberUserControl.Value = doc.GetValue(node + "/Threshold", 0M);
 
-			opacityNumberUserControl.Value = doc.GetValue(node + "/Opacity", (decimal)1.0);
+			opacityNumberUserControl.Value = doc.GetValue(node + "/Opacity", 1M);
 
-			blurNumberUserControl.Value = doc.GetValue(node + "/BlurStdDev", (decimal)0.2);
+			blurNumberUserControl.Value = doc.GetValue(node + "/BlurStdDev", 0.2M);
 
 			// A non-zero ErodePixels wins over Expansion and is negated, so eroding 2 pixels loads
 			// as expansion -2.
-			decimal v = -doc.GetValue(node + "/ErodePixels", (decimal)0.0);
-			if (v == 0)
-				v = doc.GetValue(node + "/Expansion", (decimal)0.0);
+			decimal expansion = -doc.GetValue(node + "/ErodePixels", 0M);
+			if (expansion == 0)
+				expansion = doc.GetValue(node + "/Expansion", 0M);
 
-			expansionNumberUserControl.Value = v;
+			expansionNumberUserControl.Value = expansion;
 		}
 
 		#endregion
@@ -191,7 +191,7 @@ namespace GalvaVik
 
 			// Envoyer un evenement vers le parent
 			if (AdjustmentCalculationRequested != null)
-			    AdjustmentCalculationRequested(this, new KeyerModuleEventArgs(0));
+			    AdjustmentCalculationRequested(this, new KeyerModuleEventArgs((int)ModuleIFParameters.Null));
 		}
 
 
@@ -213,7 +213,7 @@ namespace GalvaVik
 
 			// Evenement a propager au parent
 			if (CalculationRequested != null)
-			    CalculationRequested(this, new KeyerModuleEventArgs(0));
+			    CalculationRequested(this, new KeyerModuleEventArgs((int)ModuleIFParameters.Null));
 		}
 
 		// Calcul du Threshold
@@ -282,16 +282,16 @@ namespace GalvaVik
 		}
 
 		// Calcul de la matte KL
-		unsafe void CalculateShadowMatte(Bitmap bmp, float threshold, float factor, float blur, float expansion, float light)
+		unsafe void CalculateShadowMatte(Bitmap bmp, float threshold, float opacity, float blur, float expansion, float light)
 		{
 			float amplify;
-			// factor is the opacity. At 0.5, amplify is 2, so lumfac 0.3 gives alpha 0.6. At
+			// At opacity 0.5, amplify is 2, so lumfac 0.3 gives alpha 0.6. At
 			// exactly 1, 1001 stands in for the division by zero and saturates any lumfac of about
 			// 0.001 or more.
-			if (1f - factor == 0)
+			if (1f - opacity == 0)
 				amplify = 1001f;
 			else
-				amplify = 1f / (1f - factor);
+				amplify = 1f / (1f - opacity);
 
 			using (RawBitmapRgb24 rbmp = new RawBitmapRgb24(bmp))
 			{
@@ -613,19 +613,19 @@ namespace GalvaVik
 	public class KeyerModuleEventArgs : System.EventArgs
 	{
 		/// <summary>
-		/// Always 0 when raised by this panel.
+		/// The ModuleIFParameters value of the adjustment preview asked for.
 		/// </summary>
-		private int renderType;
+		private int parameter;
 
-	    public KeyerModuleEventArgs(int renderType)
+	    public KeyerModuleEventArgs(int parameter)
 	    {
-	        this.renderType = renderType;
+	        this.parameter = parameter;
 	    }
 
-	    public int RenderType
+	    public int Parameter
 	    {
-	        set { renderType = value; }
-	        get { return renderType; }
+	        set { parameter = value; }
+	        get { return parameter; }
 	    }
 	}
 }

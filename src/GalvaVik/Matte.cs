@@ -58,7 +58,7 @@ namespace GalvaVik
 			if (amount > 0)
 				expand = true;
 			
-			float remainder = Math.Abs(amount);
+			float magnitude = Math.Abs(amount);
 			for (int i=0;i<num;i++)
 			{
 				if (expand)
@@ -66,9 +66,9 @@ namespace GalvaVik
 				else
 					Erode();
 			}
-			// if remainder is > 1%, do partial change.
+			// if the fraction is > 1%, do partial change.
 			// Simulate it by weighted averaging 
-			if ((int)(remainder*100+0.5) > num*100)
+			if ((int)(magnitude*100+0.5) > num*100)
 			{
 				float [] oldMatte = new float[width*height];
 				int i;
@@ -82,7 +82,7 @@ namespace GalvaVik
 					Erode();
 
 				// factor1 is the fractional part left after the whole steps.
-				float factor1 = remainder-num;
+				float factor1 = magnitude-num;
 				float factor2 = 1.0f-factor1;
 
 				for (i=0;i<width*height;i++)
@@ -286,7 +286,7 @@ namespace GalvaVik
 			double total = 0.0;
 
 			// Compute the required width for the kernel based on the standard deviation
-			int width = 0;
+			int kernelWidth = 0;
 			double val;
 			for (int i=-60; i<=60; ++i)
 			{
@@ -294,7 +294,7 @@ namespace GalvaVik
 				if (val < 0.004)  // significant contribution?
 					val = 0.0;
 				else
-					++width;
+					++kernelWidth;
 
 				total += val;  // track for following normalization
 			}
@@ -302,16 +302,16 @@ namespace GalvaVik
 			// Renormalize to ensure the kernel adds up to 1.0
 			double normCorrection = 0.999 / total;
 			
-			double [] kernel = new double[width];
+			double [] kernel = new double[kernelWidth];
 			// Store the kernel, correcting for normalization
-			for (int i=-(width/2); i<=(width/2); ++i)
+			for (int i=-(kernelWidth/2); i<=(kernelWidth/2); ++i)
 			{
 				double temp = GaussianDistribution(i, stdDev);
 				if (temp < 0.004)  // significant contribution?
 					temp = 0.0;
 
 				temp *= normCorrection;
-				kernel[i+(width/2)] = temp;
+				kernel[i+(kernelWidth/2)] = temp;
 			}
 			return kernel;
 		}
@@ -334,14 +334,14 @@ namespace GalvaVik
 				for (j=x1;j<=x2;j++)
 				{
 					float val = 0.0f;
-					for (int y=-halfWidth;y<=halfWidth;y++)
+					for (int dx=-halfWidth;dx<=halfWidth;dx++)
 					{
 						// Unlike the byte version, clamping uses the image edges rather than the
 						// region edges; samples outside the image use the centre value.
-						if (j+y >= 0 && j+y < width)
-							val += (float)(matte[iWidth+j+y]*kernel[y+halfWidth]);
+						if (j+dx >= 0 && j+dx < width)
+							val += (float)(matte[iWidth+j+dx]*kernel[dx+halfWidth]);
 						else
-							val += (float)(matte[iWidth+j]*kernel[y+halfWidth]);
+							val += (float)(matte[iWidth+j]*kernel[dx+halfWidth]);
 					}
 					tempMatte[iWidth+j] = val;
 				}
@@ -357,12 +357,12 @@ namespace GalvaVik
 				for (j=x1;j<=x2;j++)
 				{
 					float val = 0.0f;
-					for (int x=-halfWidth;x<=halfWidth;x++)
+					for (int dy=-halfWidth;dy<=halfWidth;dy++)
 					{
-						if (i+x >= 0 && i+x < height)
-							val += (float)(tempMatte[iWidth+(x*width)+j]*kernel[x+halfWidth]);
+						if (i+dy >= 0 && i+dy < height)
+							val += (float)(tempMatte[iWidth+(dy*width)+j]*kernel[dy+halfWidth]);
 						else
-							val += (float)(tempMatte[iWidth+j]*kernel[x+halfWidth]);
+							val += (float)(tempMatte[iWidth+j]*kernel[dy+halfWidth]);
 					}
 					matte[iWidth+j] = val;
 				}
