@@ -13,7 +13,7 @@ namespace GalvaVik
   {
     #region fields
 
-    private const float previewAreaFactor = 3f; // preview background area size factor (relative to image width/height);
+    private const int previewAreaFactor = 3; // preview background area size factor (relative to image width/height);
     private PreviewUserModes userMode; // say if the user can draw or edit curve or not.
     private RotoMask currentRotoMask; // current roto mask being displayed
     private int previewOffsetX; // X axe preview offset
@@ -189,11 +189,8 @@ namespace GalvaVik
         float relXCenterDelta = xCenterDelta * ratioChange;
         float relYCenterDelta = yCenterDelta * ratioChange;
 
-        int retX = (int)relXCenterDelta + previewPictureBox.ClientRectangle.Width / 2;
-        int retY = (int)relYCenterDelta + previewPictureBox.ClientRectangle.Height / 2;
-
-        previewOffsetX = retX;
-        previewOffsetY = retY;
+        previewOffsetX = (int)relXCenterDelta + previewPictureBox.ClientRectangle.Width / 2;
+        previewOffsetY = (int)relYCenterDelta + previewPictureBox.ClientRectangle.Height / 2;
 
         zoomFactor = value;
 
@@ -247,8 +244,7 @@ namespace GalvaVik
       {
         // The wheel delta travels in MouseEventArgs.Delta, usually ±120 per notch. This control
         // never changes its own zoom from the wheel; the handler has to set ZoomFactor.
-        MouseEventArgs mea = new MouseEventArgs(MouseButtons.None, 0, 0, 0, delta);
-        ZoomChanged(this, mea);
+        ZoomChanged(this, new MouseEventArgs(MouseButtons.None, 0, 0, 0, delta));
       }
     }
 
@@ -259,8 +255,7 @@ namespace GalvaVik
     {
       if (SpecialKeyPressed != null)
       {
-        KeyEventArgs kea = new KeyEventArgs(keyData);
-        SpecialKeyPressed(this, kea);
+        SpecialKeyPressed(this, new KeyEventArgs(keyData));
       }
     }
 
@@ -271,13 +266,13 @@ namespace GalvaVik
     {
       InitializeComponent();
 
-      previewPictureBox.MouseWheel += comboMouseWheel;
+      previewPictureBox.MouseWheel += PreviewPictureBoxMouseWheel;
     }
 
     /// <summary>
     /// Handle mouse wheel events
     /// </summary>
-    private void comboMouseWheel(object sender, MouseEventArgs e)
+    private void PreviewPictureBoxMouseWheel(object sender, MouseEventArgs e)
     {
       OnZoomChanged(e.Delta);
     }
@@ -449,8 +444,8 @@ namespace GalvaVik
       Pen handlePenHoverEdit = new Pen(Color.Red);
       Brush handleBrushHover = new SolidBrush(Color.Yellow);
 
-      Pen handlePenFirstEnabled = new Pen(Color.Black);
-      Pen handlePenLastEnabled = new Pen(Color.Red);
+      Pen handlePenLastEnabled = new Pen(Color.Black);
+      Pen handlePenLastEnabledEdit = new Pen(Color.Red);
       Brush handleBrushLastEnabled = new SolidBrush(Color.Red);
 
       try
@@ -506,7 +501,7 @@ namespace GalvaVik
         g.FillRectangle(background, e.ClipRectangle);
         // The gray area three frames wide and tall marks the pannable region, and the image sits
         // in its middle third.
-        g.FillRectangle(grayBackground, new Rectangle(previewOffsetX, previewOffsetY, RealToPreviewX(frameWidth * 3), RealToPreviewY(frameHeight * 3)));
+        g.FillRectangle(grayBackground, new Rectangle(previewOffsetX, previewOffsetY, RealToPreviewX(frameWidth * previewAreaFactor), RealToPreviewY(frameHeight * previewAreaFactor)));
         // Above zoom 1, nearest neighbour shows single pixels as sharp blocks. The mode is reset
         // to bilinear right after, so curves and handles are not affected.
         if (zoomFactor > 1f)
@@ -537,15 +532,15 @@ namespace GalvaVik
         for (int i = 1; i < currentRotoMask.RotoFrame.EnabledCount; i++)
         {
           AddPreviewBezierToPath(path,
-            currentRotoMask.RotoFrame.EnabledRotoPointIndex(i - 1),
-            currentRotoMask.RotoFrame.EnabledRotoPointIndex(i));
+            currentRotoMask.RotoFrame.EnabledRotoPoint(i - 1),
+            currentRotoMask.RotoFrame.EnabledRotoPoint(i));
         }
 
         // if it should be closed 
         if (currentRotoMask.RotoFrame.CurveClosed)
           AddPreviewBezierToPath(path,
-            currentRotoMask.RotoFrame.EnabledRotoPointIndex(currentRotoMask.RotoFrame.EnabledCount - 1),
-            currentRotoMask.RotoFrame.EnabledRotoPointIndex(0));
+            currentRotoMask.RotoFrame.EnabledRotoPoint(currentRotoMask.RotoFrame.EnabledCount - 1),
+            currentRotoMask.RotoFrame.EnabledRotoPoint(0));
 
         // Drawn twice, solid light blue under black 4-on 4-off dashes, so the outline shows
         // alternating black and light blue on any background.
@@ -641,7 +636,7 @@ namespace GalvaVik
                 // turns yellow when hovered, since clicking it closes the curve.
                 if (i == currentRotoMask.Count - 1)
                 {
-                  DrawPreviewHandles(g, handlePenFirstEnabled, handlePenLastEnabled, handleBrushLastEnabled, r.X, r.Y);
+                  DrawPreviewHandles(g, handlePenLastEnabled, handlePenLastEnabledEdit, handleBrushLastEnabled, r.X, r.Y);
                 }
                 else
                 {
@@ -719,8 +714,8 @@ namespace GalvaVik
         handlePenHover.Dispose();
         handlePenHoverEdit.Dispose();
         handleBrushHover.Dispose();
-        handlePenFirstEnabled.Dispose();
         handlePenLastEnabled.Dispose();
+        handlePenLastEnabledEdit.Dispose();
         handleBrushLastEnabled.Dispose();
       }
     }
@@ -976,15 +971,15 @@ namespace GalvaVik
       previewOffsetX += mouseX - dragStartX;
       previewOffsetY += mouseY - dragStartY;
       // be sure image stay visible.
-      if (PreviewToRealX(previewOffsetX - 5) < -(frameWidth * 3))
-        previewOffsetX = RealToPreviewX(-(frameWidth * 3)) + 5;
+      if (PreviewToRealX(previewOffsetX - 5) < -(frameWidth * previewAreaFactor))
+        previewOffsetX = RealToPreviewX(-(frameWidth * previewAreaFactor)) + 5;
       else if (previewOffsetX > (previewPictureBox.ClientRectangle.Width - 5))
         previewOffsetX = (previewPictureBox.ClientRectangle.Width - 5);
       else
         dragStartX = mouseX;
 
-      if (PreviewToRealY(previewOffsetY - 5) < -(frameHeight * 3))
-        previewOffsetY = RealToPreviewY(-(frameHeight * 3)) + 5;
+      if (PreviewToRealY(previewOffsetY - 5) < -(frameHeight * previewAreaFactor))
+        previewOffsetY = RealToPreviewY(-(frameHeight * previewAreaFactor)) + 5;
       else if (previewOffsetY > (previewPictureBox.ClientRectangle.Height - 5))
         previewOffsetY = (previewPictureBox.ClientRectangle.Height - 5);
       else
@@ -1007,7 +1002,7 @@ namespace GalvaVik
       lastPreviewX = e.X; lastPreviewY = e.Y;
       RotoPoint prevRotoPoint1;
       RotoPoint prevRotoPoint2;
-      RotoPoint prevOverRotoPoint;
+      RotoPoint hitRotoPoint;
       prevRotoPoint1 = segmentRotoPoint1;
       prevRotoPoint2 = segmentRotoPoint2;
       // Panning runs before the mode switch, so it works in every mode. The mode branches check
@@ -1040,11 +1035,11 @@ namespace GalvaVik
           }
           else if (!drag)
           {
-            prevOverRotoPoint = currentRotoMask.RotoPointAtPosition(PreviewToImageX(e.X),
+            hitRotoPoint = currentRotoMask.RotoPointAtPosition(PreviewToImageX(e.X),
               PreviewToImageY(e.Y), false, out overHandleType, currentRotoMask.SelectedRotoPoint);
-            if (overRotoPoint != prevOverRotoPoint)
+            if (overRotoPoint != hitRotoPoint)
             {
-              overRotoPoint = prevOverRotoPoint;
+              overRotoPoint = hitRotoPoint;
               previewPictureBox.Invalidate();
             }
           }
@@ -1067,36 +1062,36 @@ namespace GalvaVik
           else
           {
             // find segment
-            int seg; double dist;
+            int seg; double t;
             currentRotoMask.FindClosestLineSegment(PreviewToImageX(e.X),
               PreviewToImageY(e.Y), out segmentRotoPoint1,
-              out segmentRotoPoint2, out seg, out dist);
+              out segmentRotoPoint2, out seg, out t);
             // find overed roto point.
             RotoPointHandleType handleType;
-            prevOverRotoPoint = currentRotoMask.RotoPointAtPosition(PreviewToImageX(e.X),
+            hitRotoPoint = currentRotoMask.RotoPointAtPosition(PreviewToImageX(e.X),
               PreviewToImageY(e.Y), controlPressed, out handleType, currentRotoMask.SelectedRotoPoint);
-            if (prevOverRotoPoint != null)
+            if (hitRotoPoint != null)
             {
-              if (prevOverRotoPoint.Enabled)
+              if (hitRotoPoint.Enabled)
               {
                 // A hovered enabled point takes priority over the segment highlight, so the
                 // segment found above is dropped. The comparison with prevRotoPoint1/2 then
                 // repaints if a segment highlight was visible.
                 segmentRotoPoint1 = segmentRotoPoint2 = null;
-                if (overRotoPoint != prevOverRotoPoint || handleType != overHandleType ||
+                if (overRotoPoint != hitRotoPoint || handleType != overHandleType ||
                   segmentRotoPoint1 != prevRotoPoint1 || segmentRotoPoint2 != prevRotoPoint2)
                 {
                   // Hovering selects the point in three cases: over its body, over a handle of the
                   // point already selected, or with Ctrl held when B1X and B1Y scaled to preview
                   // are both under 5. Any other handle hit clears the hover.
-                  if (handleType == RotoPointHandleType.Point || currentRotoMask.SelectedRotoPoint == prevOverRotoPoint || (controlPressed &&
-                    RealToPreviewX(prevOverRotoPoint.B1X) < 5 &&
-                    RealToPreviewY(prevOverRotoPoint.B1Y) < 5))
+                  if (handleType == RotoPointHandleType.Point || currentRotoMask.SelectedRotoPoint == hitRotoPoint || (controlPressed &&
+                    RealToPreviewX(hitRotoPoint.B1X) < 5 &&
+                    RealToPreviewY(hitRotoPoint.B1Y) < 5))
                   {
-                    overRotoPoint = prevOverRotoPoint;
+                    overRotoPoint = hitRotoPoint;
                     overHandleType = handleType;
                     // Select only visible point (prevent seting on handles.
-                    currentRotoMask.SelectedRotoPoint = prevOverRotoPoint;
+                    currentRotoMask.SelectedRotoPoint = hitRotoPoint;
                   }
                   else
                     overRotoPoint = null;
@@ -1109,9 +1104,9 @@ namespace GalvaVik
               // skipped.
               return;
             }
-            else if (overRotoPoint != prevOverRotoPoint)
+            else if (overRotoPoint != hitRotoPoint)
             {
-              overRotoPoint = prevOverRotoPoint;
+              overRotoPoint = hitRotoPoint;
               previewPictureBox.Invalidate();
             }
 

@@ -42,7 +42,7 @@ namespace GalvaVik
     /// Counts only enabled points, so index 0 is the first enabled one. Returns null when there are
     /// fewer enabled points or index is negative.
     /// </summary>
-    public RotoPoint EnabledRotoPointIndex( int index )
+    public RotoPoint EnabledRotoPoint( int index )
     {
       for ( int i = 0; i < rotoPoints.Count; i++ )
       {

@@ -14,7 +14,7 @@ namespace GalvaVik {
         private RotoFrame rotoFrame;
 
         private RotoPoint selectedRotoPoint = null;
-        // check radius around mouse position
+        // side of the hit box around the mouse position
         private double rotoPointCheckSize = 7;
         // check radius around line
         private double lineCheckDistance = 5; 
@@ -88,7 +88,7 @@ namespace GalvaVik {
         }
 
         /// <summary>
-        /// Check radius around mouse position.
+        /// Side of the hit box around the mouse position.
         /// </summary>
         public double RotoPointCheckSize {
             get {
@@ -367,7 +367,7 @@ namespace GalvaVik {
         #region public methods
 
         /// <summary>
-        /// Checks if user has hit on the screen coordinates (x, y) with the mouse.
+        /// Checks if user has hit on the image coordinates (x, y) with the mouse.
         /// </summary>
         /// <param name="x"></param>
         /// <param name="y"></param>
@@ -377,7 +377,7 @@ namespace GalvaVik {
             RotoPoint rp = null;
             // bezier hit with cursor:
             RotoPoint b = null;
-            RotoPointHandleType b2Type = RotoPointHandleType.Bezier1;
+            RotoPointHandleType bezierHandleType = RotoPointHandleType.Bezier1;
 
             //if user has clicked on a point or on a bezier and something is currently
             //selected, it will always remain selected
@@ -442,7 +442,7 @@ namespace GalvaVik {
                     break;
                 }
                 if(b2Hit) {
-                    b2Type = RotoPointHandleType.Bezier2;
+                    bezierHandleType = RotoPointHandleType.Bezier2;
                     b = point;
                     break;
                 }
@@ -452,7 +452,7 @@ namespace GalvaVik {
             // cursor.
             if(bezierFirst) {
                 if(b != null) {
-                    handleType = b2Type;
+                    handleType = bezierHandleType;
                     return b;
                 }
                 handleType = RotoPointHandleType.Point;
@@ -463,7 +463,7 @@ namespace GalvaVik {
                 handleType = RotoPointHandleType.Point;
                 return rp;
             }//if
-            handleType = b2Type;
+            handleType = bezierHandleType;
             return b;
         }//RotoPointAtPosition
 
@@ -553,14 +553,14 @@ namespace GalvaVik {
             // not exist yet.
             CreateKeyFrame(this.frame);
             rotoFrames[this.frame].RotoPoints[n].Enabled = false;
-            bool disposeIt = true;
+            bool removeSlot = true;
             foreach(KeyValuePair<int, RotoFrame> kvp in this.rotoFrames) {
                 if(this.rotoFrames[kvp.Key].RotoPoints[n].Enabled) {
-                    disposeIt = false;
+                    removeSlot = false;
                     break;
                 }
             }
-            if(disposeIt) {
+            if(removeSlot) {
                 foreach(KeyValuePair<int, RotoFrame> kvp in this.rotoFrames) {
                     // Removing the slot at the same index in every keyframe keeps the point lists
                     // in step.
@@ -658,13 +658,13 @@ namespace GalvaVik {
             if(!this.KeyFramed(index)) {
                 // The selection is kept as an index because the new keyframe holds new point
                 // objects. The selection then points to the matching point in the new keyframe.
-                int frame = this.IndexOfRotoPoint(selectedRotoPoint);
+                int selectedIndex = this.IndexOfRotoPoint(selectedRotoPoint);
                 this.rotoFrames.Add(index, KeyFramedFrame(index));
                 if(index == this.frame) {
                     this.rotoFrame = this.rotoFrames[index];
                 }
-                if(frame >= 0) {
-                    selectedRotoPoint = this.rotoFrame.RotoPoints[frame];
+                if(selectedIndex >= 0) {
+                    selectedRotoPoint = this.rotoFrame.RotoPoints[selectedIndex];
                 }
             }//if
             else {
@@ -819,14 +819,14 @@ namespace GalvaVik {
             return r;
         }//KeyFramedFrameLinear
 
-        public void SetRotoPoint(int index, RotoPointHandleType rotoType, int x, int y,
+        public void SetRotoPoint(int index, RotoPointHandleType handleType, int x, int y,
             int frameWidth, int frameHeight) {
             this.CreateKeyFrame(this.frame);
             // The point is clamped to one frame size beyond each edge. For example, width 1920
             // allows X from -1920 to 3839. The handles take x and y as given.
             int px = Math.Max(Math.Min(x, frameWidth * 2 - 1), -frameWidth);
             int py = Math.Max(Math.Min(y, frameHeight * 2 - 1), -frameHeight);
-            switch(rotoType) {
+            switch(handleType) {
                 case RotoPointHandleType.Point:
                     rotoFrame.RotoPoints[index].X = px;
                     rotoFrame.RotoPoints[index].Y = py;

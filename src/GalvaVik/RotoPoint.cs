@@ -42,8 +42,7 @@ namespace GalvaVik {
 		/// Every field is a value type, so this copy is independent, like the copy constructor.
 		/// </summary>
 		public object Clone() {
-			RotoPoint b = this.MemberwiseClone() as RotoPoint;
-			return b;
+			return this.MemberwiseClone();
 		}
 
 		public int X {

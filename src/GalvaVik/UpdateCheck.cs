@@ -18,7 +18,7 @@ namespace GalvaVik
         {
             Version thisVer = Assembly.GetExecutingAssembly().GetName().Version;
             Version serverVer = thisVer;
-            string newVer = "";
+            string downloadUrl = "";
             XmlTextReader tr = null;
 
             try
@@ -54,7 +54,7 @@ namespace GalvaVik
                                         break;
 
                                     case "url":
-                                        newVer = tr.Value;
+                                        downloadUrl = tr.Value;
 
                                         break;
                                 }
@@ -83,7 +83,7 @@ namespace GalvaVik
                     Uri downloadUri;
                     // Only an absolute http or https address is opened; otherwise accepting the
                     // dialog does nothing.
-                    if (Uri.TryCreate(newVer, UriKind.Absolute, out downloadUri)
+                    if (Uri.TryCreate(downloadUrl, UriKind.Absolute, out downloadUri)
                         && (downloadUri.Scheme == Uri.UriSchemeHttp || downloadUri.Scheme == Uri.UriSchemeHttps))
                     {
                         Process.Start(downloadUri.AbsoluteUri);
