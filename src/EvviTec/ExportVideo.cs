@@ -54,7 +54,7 @@ namespace EvviTec
         public virtual int Quality
         {
             get { return 0; }
-            set { return; }
+            set { }
         }
 
         public float DPI
@@ -108,7 +108,7 @@ namespace EvviTec
         {
             if (CreateFile())
             {
-                renderStatusForm.ProgressBarMax = toFrame - fromFrame + 1;
+                renderStatusForm.ProgressBarMax = TotalFrames;
                 renderStatusForm.ProgressBarValue = 1;
                 renderStatusForm.Show(parentForm);
                 renderStatusForm.Update();
@@ -127,16 +127,16 @@ namespace EvviTec
                 try
                 {
                     FreeImageAPI.FIBITMAP freeImageImageBmp = FreeImageAPI.FreeImage.CreateFromBitmap(bmp);
-                    FreeImageAPI.FREE_IMAGE_FILTER resizeFilter = FreeImageAPI.FREE_IMAGE_FILTER.FILTER_CATMULLROM;
+                    FreeImageAPI.FREE_IMAGE_FILTER freeImageFilter = FreeImageAPI.FREE_IMAGE_FILTER.FILTER_CATMULLROM;
                     // Any value outside 0 to 3 keeps Catmull-Rom.
                     switch (this.resizeFilter)
                     {
-                        case 0: resizeFilter = FreeImageAPI.FREE_IMAGE_FILTER.FILTER_CATMULLROM; break;
-                        case 1: resizeFilter = FreeImageAPI.FREE_IMAGE_FILTER.FILTER_BICUBIC; break;
-                        case 2: resizeFilter = FreeImageAPI.FREE_IMAGE_FILTER.FILTER_BSPLINE; break;
-                        case 3: resizeFilter = FreeImageAPI.FREE_IMAGE_FILTER.FILTER_LANCZOS3; break;
+                        case 0: freeImageFilter = FreeImageAPI.FREE_IMAGE_FILTER.FILTER_CATMULLROM; break;
+                        case 1: freeImageFilter = FreeImageAPI.FREE_IMAGE_FILTER.FILTER_BICUBIC; break;
+                        case 2: freeImageFilter = FreeImageAPI.FREE_IMAGE_FILTER.FILTER_BSPLINE; break;
+                        case 3: freeImageFilter = FreeImageAPI.FREE_IMAGE_FILTER.FILTER_LANCZOS3; break;
                     }
-                    FreeImageAPI.FIBITMAP freeImageResizedBmp = FreeImageAPI.FreeImage.Rescale(freeImageImageBmp, outputWidth, outputHeight, resizeFilter);
+                    FreeImageAPI.FIBITMAP freeImageResizedBmp = FreeImageAPI.FreeImage.Rescale(freeImageImageBmp, outputWidth, outputHeight, freeImageFilter);
                     FreeImageAPI.FreeImage.Unload(freeImageImageBmp);
                     // The caller's bitmap is replaced by the resized one, which Add disposes
                     // instead.
@@ -331,20 +331,20 @@ namespace EvviTec
                 outputFileNames.Add(BaseFileName);
                 return;
             }
-            for (int currentFileName = 0; currentFileName < TotalFrames; currentFileName++)
+            for (int i = 0; i < TotalFrames; i++)
             {
                 // Base "C:\out\shot.bmp" with start 1 gives "C:\out\shot0001.bmp". D4 pads to at
                 // least four digits; 12345 stays five digits.
-                outputFileNames.Add(Path.GetDirectoryName(BaseFileName) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(BaseFileName) + (currentFileName + startFileNameNumber).ToString("D" + ImageSequenceDigits.ToString()) + ".bmp");
+                outputFileNames.Add(Path.GetDirectoryName(BaseFileName) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(BaseFileName) + (i + startFileNameNumber).ToString("D" + ImageSequenceDigits.ToString()) + ".bmp");
             }
         }
 
         public override bool FileExist()
         {
             // True if any one of the sequence files already exists.
-            for (int currentFileName = 0; currentFileName < TotalFrames; currentFileName++)
+            for (int i = 0; i < TotalFrames; i++)
             {
-                if (File.Exists(outputFileNames[currentFileName])) return true;
+                if (File.Exists(outputFileNames[i])) return true;
             }
             return false;
         }

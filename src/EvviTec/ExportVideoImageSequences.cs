@@ -69,16 +69,16 @@ namespace EvviTec
       {
         // Encoder.Quality takes a long. The setter does no clamping, so the caller must supply
         // 0..100.
-        System.Drawing.Imaging.EncoderParameter qualityParam1 = new System.Drawing.Imaging.EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)this.jpegQuality);
+        System.Drawing.Imaging.EncoderParameter qualityParam = new System.Drawing.Imaging.EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)this.jpegQuality);
         // This is null when no "image/jpeg" encoder is installed. Save then throws, and the catch
         // below reports it.
-        System.Drawing.Imaging.ImageCodecInfo imageCodecInfo1 = GetEncoderInfo("image/jpeg");
-        System.Drawing.Imaging.EncoderParameters encoderParams1 = new System.Drawing.Imaging.EncoderParameters(1);
-        encoderParams1.Param[0] = qualityParam1;
+        System.Drawing.Imaging.ImageCodecInfo jpegCodec = GetEncoderInfo("image/jpeg");
+        System.Drawing.Imaging.EncoderParameters encoderParams = new System.Drawing.Imaging.EncoderParameters(1);
+        encoderParams.Param[0] = qualityParam;
 
         // The list holds TotalFrames names, so CurrentFrame must be in 0..TotalFrames-1. Any other
         // index throws, and the catch below reports that as a save error.
-        bmp.Save(outputFileNames[CurrentFrame], imageCodecInfo1, encoderParams1);
+        bmp.Save(outputFileNames[CurrentFrame], jpegCodec, encoderParams);
       }
       catch (Exception ex)
       {
@@ -109,14 +109,14 @@ namespace EvviTec
     /// <summary>
     /// find the proper encoder
     /// </summary>
-    private static System.Drawing.Imaging.ImageCodecInfo GetEncoderInfo(String p_MimeType)
-    {// find the proper encoder
-      System.Drawing.Imaging.ImageCodecInfo[] arrayICI = System.Drawing.Imaging.ImageCodecInfo.GetImageEncoders();
-      for (int j = 0; j < arrayICI.Length; j++)
+    private static System.Drawing.Imaging.ImageCodecInfo GetEncoderInfo(String mimeType)
+    {
+      System.Drawing.Imaging.ImageCodecInfo[] encoders = System.Drawing.Imaging.ImageCodecInfo.GetImageEncoders();
+      for (int j = 0; j < encoders.Length; j++)
       {
         // The MIME type must match exactly, case included, and the first matching encoder wins.
-        if (arrayICI[j].MimeType == p_MimeType)
-          return arrayICI[j];
+        if (encoders[j].MimeType == mimeType)
+          return encoders[j];
       }
       return null;
     }

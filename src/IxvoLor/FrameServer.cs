@@ -213,11 +213,11 @@ namespace IxvoLor
                 matteBitmap = PreKey(imageBitmap);
         }
 
-        public FrameServer(string fileName, bool mBitmapCreation, bool ignoreAlpha, bool guessScreen, string affix)
+        public FrameServer(string fileName, bool matteBitmapCreation, bool ignoreAlpha, bool guessScreen, string affix)
         {
             // The fields have to be set before InitializeVideo, since it reads them while
             // processing the first frame.
-            matteBitmapCreationEnabled = mBitmapCreation;
+            matteBitmapCreationEnabled = matteBitmapCreation;
             ignoreAlphaChannel = ignoreAlpha;
             guessScreenColor = guessScreen;
             fileNamesAffix = affix;
@@ -318,7 +318,7 @@ namespace IxvoLor
             byte* scan0 = (byte*)bmpData.Scan0;
             // Padding at the end of each locked row: Stride minus the pixel bytes. For example, a
             // width of 3 at 3 bytes per pixel with a stride of 12 gives 3.
-            int stride = bmpData.Stride - imageBitmap.Width * pixelSize;
+            int rowPadding = bmpData.Stride - imageBitmap.Width * pixelSize;
 
             // Separate odds and evens frames
             int height = bmp.Height;
@@ -326,15 +326,15 @@ namespace IxvoLor
             int d = 0;
             // For an odd height the field buffers get one extra row, since the even field (rows 0,
             // 2, 4, ...) then has one more row than the odd field.
-            int alias = height % 2 * width;
-            byte[] ex = new byte[height / 2 * width + alias];
-            byte[] ey = new byte[height / 2 * width + alias];
-            byte[] ez = new byte[height / 2 * width + alias];
-            byte[] ea = new byte[height / 2 * width + alias];
-            byte[] ox = new byte[height / 2 * width + alias];
-            byte[] oy = new byte[height / 2 * width + alias];
-            byte[] oz = new byte[height / 2 * width + alias];
-            byte[] oa = new byte[height / 2 * width + alias];
+            int extraRow = height % 2 * width;
+            byte[] evenRed = new byte[height / 2 * width + extraRow];
+            byte[] evenGreen = new byte[height / 2 * width + extraRow];
+            byte[] evenBlue = new byte[height / 2 * width + extraRow];
+            byte[] evenAlpha = new byte[height / 2 * width + extraRow];
+            byte[] oddRed = new byte[height / 2 * width + extraRow];
+            byte[] oddGreen = new byte[height / 2 * width + extraRow];
+            byte[] oddBlue = new byte[height / 2 * width + extraRow];
+            byte[] oddAlpha = new byte[height / 2 * width + extraRow];
             int evensIndex = 0;
             int oddsIndex = 0;
             for (int i = 0; i < height; i++)
@@ -346,28 +346,28 @@ namespace IxvoLor
                     if ((i + 1) % 2 == 0)
                     {
                         // Odd number
-                        ox[j + oddsIndex] = *(scan0 + 2);
-                        oy[j + oddsIndex] = *(scan0 + 1);
-                        oz[j + oddsIndex] = *(scan0 + 0);
+                        oddRed[j + oddsIndex] = *(scan0 + 2);
+                        oddGreen[j + oddsIndex] = *(scan0 + 1);
+                        oddBlue[j + oddsIndex] = *(scan0 + 0);
                         if (pixelSize == 4)
                         {
-                            oa[j + oddsIndex] = *(scan0 + 3);
+                            oddAlpha[j + oddsIndex] = *(scan0 + 3);
                         }
                     }
                     else
                     {
                         // Even number
-                        ex[j + evensIndex] = *(scan0 + 2);
-                        ey[j + evensIndex] = *(scan0 + 1);
-                        ez[j + evensIndex] = *(scan0 + 0);
+                        evenRed[j + evensIndex] = *(scan0 + 2);
+                        evenGreen[j + evensIndex] = *(scan0 + 1);
+                        evenBlue[j + evensIndex] = *(scan0 + 0);
                         if (pixelSize == 4)
                         {
-                            ea[j + evensIndex] = *(scan0 + 3);
+                            evenAlpha[j + evensIndex] = *(scan0 + 3);
                         }
                     }
                     scan0 += pixelSize;
                 }
-                scan0 += stride;
+                scan0 += rowPadding;
 
                 if ((i + 1) % 2 == 0)
                 {
@@ -386,7 +386,7 @@ namespace IxvoLor
             bmpData = bmpNew.LockBits(new Rectangle(0, 0, bmpNew.Width, bmpNew.Height),
                                                  ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
             scan0 = (byte*)bmpData.Scan0;
-            stride = bmpData.Stride - bmpNew.Width * 3;
+            rowPadding = bmpData.Stride - bmpNew.Width * 3;
             height = bmpNew.Height;
             width = bmpNew.Width;
 
@@ -400,26 +400,26 @@ namespace IxvoLor
                     {
                         case 1:
                             // 50% opacity
-                            *(scan0 + 2) = (byte)((ex[j + d] + ox[j + d]) / 2);
-                            *(scan0 + 1) = (byte)((ey[j + d] + oy[j + d]) / 2);
-                            *(scan0 + 0) = (byte)((ez[j + d] + oz[j + d]) / 2);
+                            *(scan0 + 2) = (byte)((evenRed[j + d] + oddRed[j + d]) / 2);
+                            *(scan0 + 1) = (byte)((evenGreen[j + d] + oddGreen[j + d]) / 2);
+                            *(scan0 + 0) = (byte)((evenBlue[j + d] + oddBlue[j + d]) / 2);
                             break;
                         case 2:
                             // Evens on top
-                            *(scan0 + 2) = ex[j + d];
-                            *(scan0 + 1) = ey[j + d];
-                            *(scan0 + 0) = ez[j + d];
+                            *(scan0 + 2) = evenRed[j + d];
+                            *(scan0 + 1) = evenGreen[j + d];
+                            *(scan0 + 0) = evenBlue[j + d];
                             break;
                         case 3: 
                             // Odds on top
-                            *(scan0 + 2) = ox[j + d];
-                            *(scan0 + 1) = oy[j + d];
-                            *(scan0 + 0) = oz[j + d];
+                            *(scan0 + 2) = oddRed[j + d];
+                            *(scan0 + 1) = oddGreen[j + d];
+                            *(scan0 + 0) = oddBlue[j + d];
                             break;
                     }
                     scan0 += 3;
                 }
-                scan0 += stride;
+                scan0 += rowPadding;
                 d += width;
             }
             bmpNew.UnlockBits(bmpData);
@@ -435,7 +435,7 @@ namespace IxvoLor
             {
                 if (bmpGraphics != null)
                 {
-                    ((IDisposable)bmpGraphics).Dispose();
+                    bmpGraphics.Dispose();
                 }
             }
             bmpNew.Dispose();
@@ -452,7 +452,7 @@ namespace IxvoLor
                     height = raw.Height;
                     width = raw.Width;
                     d = 0;
-                    byte* firstByte = raw.Begin;
+                    byte* pixel = raw.Begin;
                     for (int y = 0; y < height; y++)
                     {
                         for (int x = 0; x < width; x++)
@@ -460,19 +460,19 @@ namespace IxvoLor
                             switch (currentDeinterlaceAlgorithm)
                             {
                                 case 1:
-                                    *firstByte = (byte)((ea[x + d] + oa[x + d]) / 2);
+                                    *pixel = (byte)((evenAlpha[x + d] + oddAlpha[x + d]) / 2);
                                     break;
                                 case 2:
-                                    *firstByte = (byte)(ea[x + d]);
+                                    *pixel = evenAlpha[x + d];
                                     break;
                                 case 3:
-                                    *firstByte = (byte)(oa[x + d]);
+                                    *pixel = oddAlpha[x + d];
                                     break;
                             }
 
-                            firstByte += 3;
+                            pixel += 3;
                         }
-                        firstByte += raw.Offset;
+                        pixel += raw.Offset;
                         d += width;
                     }
                 }
@@ -491,25 +491,25 @@ namespace IxvoLor
                 {
                     if (extendedBmpGraphics != null)
                     {
-                        ((IDisposable)extendedBmpGraphics).Dispose();
+                        extendedBmpGraphics.Dispose();
                     }
                 }
                 bmpNew.Dispose();
 
-                // Grayscale from red
+                // Grayscale from the first (blue) byte
                 using (RawBitmapRgb24 raw = new RawBitmapRgb24(extendedBmpNew))
                 {
                     height = raw.Height;
                     width = raw.Width;
-                    byte* firstByte = raw.Begin;
+                    byte* pixel = raw.Begin;
                     for (int y = 0; y < height; y++)
                     {
                         for (int x = 0; x < width; x++)
                         {
-                            alphaMatte.SetElement(x, y, (float)*firstByte / 255.0f);
-                            firstByte += 3;
+                            alphaMatte.SetElement(x, y, *pixel / 255.0f);
+                            pixel += 3;
                         }
-                        firstByte += raw.Offset;
+                        pixel += raw.Offset;
                     }
                 }
                 extendedBmpNew.Dispose();
@@ -525,7 +525,7 @@ namespace IxvoLor
             byte* scan0 = (byte*)bmpData.Scan0;
             // The bitmap is locked as 24bpp, so GDI+ supplies a 3-byte-per-pixel view even of a
             // 32-bit image.
-            int stride = bmpData.Stride - imageBitmap.Width * 3;
+            int rowPadding = bmpData.Stride - imageBitmap.Width * 3;
             int height = imageBitmap.Height;
             int width = imageBitmap.Width;
             int r = 0, b = 0, g = 0, black = 0, white = 0;
@@ -544,25 +544,25 @@ namespace IxvoLor
                     if (red > 205 && green > 205 && blue > 205) white++;
                     scan0 += 3;
                 }
-                scan0 += stride;
+                scan0 += rowPadding;
             }
             
             imageBitmap.UnlockBits(bmpData);
             if (g > r && g > b && g > black && g > white)
             {
-                return 0; // green
+                return (int)ScreenTypes.Green;
             }
             else if (b > r && b > g && b > black && b > white)
             {
-                return 1; // blue
+                return (int)ScreenTypes.Blue;
             }
             else if (r > g && r > b && r > black && r > white)
             {
-                return 2; // red
+                return (int)ScreenTypes.Red;
             }
             else if (black > r && black > g && black > b && black > white)
             {
-                return 3; // black
+                return (int)ScreenTypes.Black;
             }
 
             return 4; // other
@@ -584,27 +584,27 @@ namespace IxvoLor
             Matte crominanceRed = new Matte(Width, Height);
 
             // Convert to YCbCr
-            int repeated = 0;
+            int rowStart = 0;
             using (RawBitmapRgb24 raw = new RawBitmapRgb24(newBitmap))
             {
-                byte* firstByte = raw.Begin;
+                byte* pixel = raw.Begin;
                 for (int y = 0; y < Height; y++)
                 {
                     for (int x = 0; x < Width; x++)
                     {
                         // Convert to floating point component values
-                        float r = (float)(*(firstByte + 2)) * 0.003921569f;
-                        float g = (float)(*(firstByte + 1)) * 0.003921569f;
-                        float b = (float)(*(firstByte + 0)) * 0.003921569f;
+                        float r = *(pixel + 2) * 0.003921569f;
+                        float g = *(pixel + 1) * 0.003921569f;
+                        float b = *(pixel + 0) * 0.003921569f;
 
                         // Calculate YUV
-                        luma.matte[repeated + x] = 0.299f * r + 0.587f * g + 0.114f * b;
-                        crominanceBlue.matte[repeated + x] = -0.14713f * r - 0.28886f * g + 0.436f * b;
-                        crominanceRed.matte[repeated + x] = 0.615f * r - 0.51499f * g - 0.10001f * b;
-                        firstByte += 3;
+                        luma.matte[rowStart + x] = 0.299f * r + 0.587f * g + 0.114f * b;
+                        crominanceBlue.matte[rowStart + x] = -0.14713f * r - 0.28886f * g + 0.436f * b;
+                        crominanceRed.matte[rowStart + x] = 0.615f * r - 0.51499f * g - 0.10001f * b;
+                        pixel += 3;
                     }
-                    repeated += Width;
-                    firstByte += raw.Offset;
+                    rowStart += Width;
+                    pixel += raw.Offset;
                 }
 
                 // Blur chroma components
@@ -612,16 +612,16 @@ namespace IxvoLor
                 crominanceRed.Gaussian1DBlur(chromaBlurAmount);
 
                 // Convert back to RGB
-                firstByte = raw.Begin;
-                repeated = 0;
+                pixel = raw.Begin;
+                rowStart = 0;
                 for (int y = 0; y < Height; y++)
                 {
                     for (int x = 0; x < Width; x++)
                     {
                         // Calculate RGB (from w3.org)
-                        int r = (int)((luma.matte[repeated + x] + 1.1398374f * crominanceRed.matte[repeated + x]) * 255.0f);
-                        int g = (int)((luma.matte[repeated + x] - 0.3946517f * crominanceBlue.matte[repeated + x] - 0.5805986f * crominanceRed.matte[repeated + x]) * 255.0f);
-                        int b = (int)((luma.matte[repeated + x] + 2.03211f * crominanceBlue.matte[repeated + x]) * 255.0f);
+                        int r = (int)((luma.matte[rowStart + x] + 1.1398374f * crominanceRed.matte[rowStart + x]) * 255.0f);
+                        int g = (int)((luma.matte[rowStart + x] - 0.3946517f * crominanceBlue.matte[rowStart + x] - 0.5805986f * crominanceRed.matte[rowStart + x]) * 255.0f);
+                        int b = (int)((luma.matte[rowStart + x] + 2.03211f * crominanceBlue.matte[rowStart + x]) * 255.0f);
 
                         // Normalize
                         if (r < 0) r = 0;
@@ -632,14 +632,14 @@ namespace IxvoLor
                         if (b > 255) b = 255;
 
                         // Apply to image
-                        *(firstByte + 2) = (byte)r;
-                        *(firstByte + 1) = (byte)g;
-                        *(firstByte + 0) = (byte)b;
+                        *(pixel + 2) = (byte)r;
+                        *(pixel + 1) = (byte)g;
+                        *(pixel + 0) = (byte)b;
 
-                        firstByte += 3;
+                        pixel += 3;
                     }
-                    repeated += Width;
-                    firstByte += raw.Offset;
+                    rowStart += Width;
+                    pixel += raw.Offset;
                 }
             }
 
@@ -670,10 +670,10 @@ namespace IxvoLor
             BitmapData bmpNewData = bmpNew.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
 
             byte* scan0 = (byte*)bmpData.Scan0;
-            int stride = bmpData.Stride - width * pixelSize;
+            int rowPadding = bmpData.Stride - width * pixelSize;
 
             byte* newScan0 = (byte*)bmpNewData.Scan0;
-            int newStride = bmpNewData.Stride - width * 3;
+            int newRowPadding = bmpNewData.Stride - width * 3;
 
             if (ignoreAlphaChannel)
             {
@@ -689,8 +689,8 @@ namespace IxvoLor
                         newScan0 += 3;
                     }
 
-                    scan0 += stride;
-                    newScan0 += newStride;
+                    scan0 += rowPadding;
+                    newScan0 += newRowPadding;
                 }
             }
             else
@@ -702,14 +702,14 @@ namespace IxvoLor
                         *(newScan0 + 0) = *(scan0 + 0);
                         *(newScan0 + 1) = *(scan0 + 1);
                         *(newScan0 + 2) = *(scan0 + 2);
-                        alphaMatte.SetElement(x, y, (float)*(scan0 + 3) / 255.0f);
+                        alphaMatte.SetElement(x, y, *(scan0 + 3) / 255.0f);
 
                         scan0 += pixelSize;
                         newScan0 += 3;
                     }
 
-                    scan0 += stride;
-                    newScan0 += newStride;
+                    scan0 += rowPadding;
+                    newScan0 += newRowPadding;
                 }
             }
 

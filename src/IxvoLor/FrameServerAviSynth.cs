@@ -32,8 +32,8 @@ namespace IxvoLor
 
 		}
 
-        public FrameServerAviSynth(string fileName, bool mBitmapCreation, bool ignoreAlpha, bool guessScreen, string affix) 
-            : base(fileName, mBitmapCreation, ignoreAlpha, guessScreen, affix)
+        public FrameServerAviSynth(string fileName, bool matteBitmapCreation, bool ignoreAlpha, bool guessScreen, string affix) 
+            : base(fileName, matteBitmapCreation, ignoreAlpha, guessScreen, affix)
         { 
 
         }

@@ -22,8 +22,8 @@ namespace IxvoLor
 
 		}
 
-        public FrameServerAviVideo(string fileName, bool mBitmapCreation, bool ignoreAlpha, bool guessScreen, string affix) 
-            : base(fileName, mBitmapCreation, ignoreAlpha, guessScreen, affix)
+        public FrameServerAviVideo(string fileName, bool matteBitmapCreation, bool ignoreAlpha, bool guessScreen, string affix) 
+            : base(fileName, matteBitmapCreation, ignoreAlpha, guessScreen, affix)
         { 
 
         }

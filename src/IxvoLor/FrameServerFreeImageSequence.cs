@@ -25,8 +25,8 @@ namespace IxvoLor
 
         }
 
-        public FrameServerFreeImageSequence(string fileName, bool mBitmapCreation, bool ignoreAlpha, bool guessScreen, string affix) 
-            :base(fileName, mBitmapCreation, ignoreAlpha, guessScreen, affix)
+        public FrameServerFreeImageSequence(string fileName, bool matteBitmapCreation, bool ignoreAlpha, bool guessScreen, string affix) 
+            :base(fileName, matteBitmapCreation, ignoreAlpha, guessScreen, affix)
         {
 
         }
@@ -145,13 +145,13 @@ namespace IxvoLor
             {
                 framesFileNames = new List<string>();
 
-                string theFileName = Path.GetFileNameWithoutExtension(fileName);
-                Match digitsAtTheEnd = Regex.Match(theFileName, "\\d{1,9}$");
+                string baseName = Path.GetFileNameWithoutExtension(fileName);
+                Match digitsAtTheEnd = Regex.Match(baseName, "\\d{1,9}$");
                 if (digitsAtTheEnd.Success)
                 {
                     // Keeps only the prefix before the number. The digit count sets the padding
                     // width used to rebuild each name.
-                    theFileName = theFileName.Substring(0, theFileName.Length - digitsAtTheEnd.Length);
+                    baseName = baseName.Substring(0, baseName.Length - digitsAtTheEnd.Length);
                     imageSequenceFirstNumber = Convert.ToInt32(digitsAtTheEnd.ToString());
 
                     bool found;
@@ -164,7 +164,7 @@ namespace IxvoLor
                         int currentNumber = imageSequenceFirstNumber + framesFileNames.Count;
                         // "D" + length pads to at least the original width; once the number overflows
                         // the width, e.g. 99 to 100, the longer name is used as is.
-                        string currentFrameFileName = Path.Combine(Path.GetDirectoryName(fileName), theFileName
+                        string currentFrameFileName = Path.Combine(Path.GetDirectoryName(fileName), baseName
                             + currentNumber.ToString("D" + digitsAtTheEnd.Length.ToString()) + Path.GetExtension(fileName));
 
                         if (File.Exists(currentFrameFileName))

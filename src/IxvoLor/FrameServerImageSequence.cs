@@ -23,8 +23,8 @@ namespace IxvoLor
 
         }
 
-        public FrameServerImageSequence(string fileName, bool mBitmapCreation, bool ignoreAlpha, bool guessScreen, string affix)
-            : base(fileName, mBitmapCreation, ignoreAlpha, guessScreen, affix)
+        public FrameServerImageSequence(string fileName, bool matteBitmapCreation, bool ignoreAlpha, bool guessScreen, string affix)
+            : base(fileName, matteBitmapCreation, ignoreAlpha, guessScreen, affix)
         {
 
         }
@@ -70,11 +70,11 @@ namespace IxvoLor
             {
                 framesFileNames = new List<string>();
 
-                string theFileName = Path.GetFileNameWithoutExtension(fileName);
-                Match digitsAtTheEnd = Regex.Match(theFileName, "\\d{1,9}$");
+                string baseName = Path.GetFileNameWithoutExtension(fileName);
+                Match digitsAtTheEnd = Regex.Match(baseName, "\\d{1,9}$");
                 if (digitsAtTheEnd.Success)
                 {
-                    theFileName = theFileName.Substring(0, theFileName.Length - digitsAtTheEnd.Length);
+                    baseName = baseName.Substring(0, baseName.Length - digitsAtTheEnd.Length);
                     imageSequenceFirstNumber = Convert.ToInt32(digitsAtTheEnd.ToString());
 
                     bool found;
@@ -85,7 +85,7 @@ namespace IxvoLor
                         // Frames are counted from the first number chosen, not from zero, so
                         // choosing "img0050.png" makes frame 1 be 50.
                         int currentNumber = imageSequenceFirstNumber + framesFileNames.Count;
-                        string currentFrameFileName = Path.Combine(Path.GetDirectoryName(fileName), theFileName
+                        string currentFrameFileName = Path.Combine(Path.GetDirectoryName(fileName), baseName
                             + currentNumber.ToString("D" + digitsAtTheEnd.Length.ToString()) + Path.GetExtension(fileName));
 
                         if (File.Exists(currentFrameFileName))
