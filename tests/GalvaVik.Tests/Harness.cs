@@ -95,8 +95,7 @@ namespace GalvaVik.Tests
 
         public static void Click(MainForm form, string item)
         {
-            ToolStripItem toolStripItem = Get<ToolStripItem>(form, item);
-            toolStripItem.PerformClick();
+            Get<ToolStripItem>(form, item).PerformClick();
             Pump(form);
         }
 

@@ -9,7 +9,7 @@ using Xunit;
 namespace GalvaVik.Tests
 {
     /// <summary>
-    /// The output job: MainForm's render of the output range with the chosen type and channels.
+    /// Rendering the output: MainForm's render of the output range with the chosen type and channels.
     /// </summary>
     public class RenderTests
     {
@@ -87,7 +87,7 @@ namespace GalvaVik.Tests
                 Harness.Call(form, "RenderOutput", Path.Combine(folder, "one.tga"));
 
                 Assert.Equal("actual0002.tga actual0003.tga one0001.tga one0002.tga",
-                    string.Join(" ", Array.ConvertAll(Directory.GetFiles(folder), Path.GetFileName).OrderBy()));
+                    string.Join(" ", Array.ConvertAll(Directory.GetFiles(folder), Path.GetFileName).SortOrdinal()));
                 // The TGA keeps the colour and the alpha.
                 FrameServerFreeImageSequence frames = new FrameServerFreeImageSequence(Path.Combine(folder, "one0001.tga"), true, false, false, "");
                 Assert.Equal(2, frames.TotalFrames);
@@ -123,7 +123,7 @@ namespace GalvaVik.Tests
                 Assert.Equal(0f, video.AlphaMatte.GetElement(2, 2));
                 video.Close();
 
-                // Job 4: the same file imported with AviSynth.
+                // The same file imported with AviSynth.
                 Harness.Call(form, "OpenProjectVideo", avi, true, true);
                 Harness.Pump(form);
                 Assert.IsType<FrameServerAviSynth>(Harness.Keyer(form).Frames);
@@ -158,7 +158,7 @@ namespace GalvaVik.Tests
 
     internal static class Sorting
     {
-        public static string[] OrderBy(this string[] names)
+        public static string[] SortOrdinal(this string[] names)
         {
             Array.Sort(names, StringComparer.Ordinal);
             return names;
